@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// It has no overrides, so it keeps the base defaults and empty hooks.
+/// </summary>
+public class InputAmazonController : InputBase {
+
+	public InputAmazonController() : base()
+	{
+	}
+}
