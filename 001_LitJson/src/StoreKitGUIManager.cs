@@ -1,6 +1,5 @@
 using UnityEngine;
 using Prime31;
-using Prime31.StoreKit;
 
 
 /// <summary>

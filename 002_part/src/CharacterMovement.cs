@@ -61,6 +61,7 @@ public class CharacterMovement : MonoBehaviour
 		
 		mogaCtrl = GameObject.Find("Controller_Model");
 		mogaCtrlPro = GameObject.Find("Controller_Model_Pro");
+		startRotation = mogaCtrl.transform.rotation;
 		
 		detectingPlane = GameObject.Find("Detecting");
 		

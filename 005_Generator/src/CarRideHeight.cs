@@ -27,7 +27,7 @@ public class CarRideHeight : MonoBehaviour {
 	{
 		for(int i = 1; i < 31; i++)
 		{
-			InternalEntities.TruckInfo truck;
+			GameEntities.TruckInfo truck;
 			Database.Truck(i, out truck);
 			// Trucks are spaced 2 units apart along the diagonal, for example truck 3 at (6, 6,
 			// 6).

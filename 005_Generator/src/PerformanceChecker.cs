@@ -76,7 +76,7 @@ public class PerformanceChecker
         // The body layer is set again after upgrades initialise, so it ends on TruckBody1.
         truck.TruckBody.SetColliderLayers ( LayerMask.NameToLayer ("TruckBody1") );
 
-        truck.Initialise ( false, level, null );
+        truck.Initialise ( false, false, level );
 
         truck.inputController = new InputBase ();
         truck.inputController.Initialise ( truck );

@@ -244,7 +244,7 @@ public class Quadrant : MonoBehaviour
                         }
                     }
                     else
-                        Delayed.Add(TurnOffRigidBody, collider, 3f, "Quadrant");
+                        Delayed.Add(TurnOffRigidBody, (Collider)entry.Key, 3f, "Quadrant");
                 }
             }
         }

@@ -255,9 +255,9 @@ public static class Quality
 
     private static void SetQuality()
     {
-        // Level 1 is chosen only when Shadow holds the value 3; any other value selects level 0.
+        // Level 1 is chosen only for DynamicHigh shadows; any other value selects level 0.
         // The inner checks avoid calling SetQualityLevel when already at the target level.
-        if (Shadow == (ShadowQuality)3)
+        if (Shadow == ShadowQuality.DynamicHigh)
         {
             if (QualitySettings.GetQualityLevel() != 1)
             {

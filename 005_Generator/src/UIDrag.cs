@@ -3,7 +3,7 @@ using UnityEngine;
 public class UIDrag : Menu {
     
     public UIVS versus;
-    public UILights dragLights;
+    public UIDragLights dragLights;
     public UIDragSplits dragSplits;
     public UVTimerText split;
     public Menu splitMenu;

@@ -80,6 +80,19 @@ public class UIDragLights : Menu {
         onLightChanged += del;
     }
 
+    /// <summary>
+    /// Hides every light and puts both lanes back to None for the next race.
+    /// </summary>
+    public void Reset() {
+        foreach(UIButton light in leftLights) {
+            light.Hide(true);
+        }
+        foreach (UIButton light in rightLights) {
+            light.Hide(true);
+        }
+        stageInfo = new StageInfo();
+    }
+
     void Start() {
         base.Start();
         originalPosition = GetComponent<EZScreenPlacement>().screenPos;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using EZ;
-using Siaqodb;
 using System;
 
 /// <summary>

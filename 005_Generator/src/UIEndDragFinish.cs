@@ -1,6 +1,4 @@
-using EZ;
 using UnityEngine;
-using Language;
 /// <summary>
 /// End screen showing a prize amount and its name with a spring pop.
 /// </summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using EZ;
-using Language;
 
 /// <summary>
 /// End screen for qualifying, with result texts and row materials.

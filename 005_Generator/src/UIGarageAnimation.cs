@@ -1,5 +1,4 @@
 using UnityEngine;
-using Language;
 
 /// <summary>
 /// Garage welder loop: weld animation, random welding bursts with flicker, unweld and helmet up,

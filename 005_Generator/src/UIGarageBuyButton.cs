@@ -1,5 +1,3 @@
-using Language;
-using EZ;
 using UnityEngine;
 
 /// <summary>

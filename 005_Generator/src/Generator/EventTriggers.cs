@@ -62,13 +62,13 @@ namespace Generator
 		/// </summary>
 		public static string GetUniqueName()
 		{
-			// Keys of the container are categories, not object names, so this checks the name only
-			// against category keys.
+			// Keys of the container are categories, so this only skips a name that is also a
+			// category; the counter moves on after each name given.
 			while( objectContainers.ContainsKey("object"+objectNameCount) ) {
 				objectNameCount++;	
 			}
 			
-			return "object"+objectNameCount;
+			return "object"+objectNameCount++;
 		}
 		
 		public static bool AllowUpdate
@@ -83,8 +83,7 @@ namespace Generator
 		}
 		
 		/// <summary>
-		/// Destroys every tracked object of the type, then empties the whole container, dropping
-		/// all other categories too.
+		/// Destroys every tracked object of the type and forgets that type; other types stay.
 		/// </summary>
 		public static void ClearAllFromType( string type )
 		{
@@ -97,7 +96,6 @@ namespace Generator
 			}
 			
 			objectContainers.Remove( type );
-			objectContainers.Clear( );
 		}
 		
 		static void Add( string type, ObjectContainer o )

@@ -100,9 +100,7 @@ namespace Generator
         /// <returns>Counter that counts up.</returns>
         public static UITimerCountUp CreateCountUp(TimerFormat format)
         {
-            // Unlike the count-down path, no "/" is added before the file name, so the path
-            // depends on what UIPath returns.
-            GameObject go = (GameObject)GameObject.Instantiate(Resources.Load("Assets/" + UI.UIPath() + "ui_timer_countup"));
+            GameObject go = (GameObject)GameObject.Instantiate(Resources.Load("Assets/" + UI.UIPath() + "/ui_timer_countup"));
             go.name = "TimerCountUp";
             UITimerCountUp c = go.GetComponentInChildren<UITimerCountUp>();
             c.transform.rotation = Quaternion.Euler(0, 0, 0);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SD.Tools.Algorithmia.UtilityClasses;
-using SD.Tools.Algorithmia.UtilityExtensions;
 
 namespace SD.Tools.Algorithmia.GeneralDataStructures
 {

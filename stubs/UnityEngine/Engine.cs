@@ -1,0 +1,229 @@
+// Stand-in for the Unity player itself (no Unity type has this name): the one global scene and the frame loop the
+// host's part drives (Reset, Frame, Frames, Run), message dispatch by name, Invoke scheduling, coroutines and the
+// destroy queue.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+
+namespace UnityEngine {
+	public static class Engine {
+		public static float DeltaTime = 1F / 60F;
+		public static float FixedDeltaTime = 0.02F;
+		public static readonly List<string> Log = new List<string>();
+
+		internal static readonly List<GameObject> scene = new List<GameObject>();
+		internal static readonly List<ScriptableObject> scriptableObjects = new List<ScriptableObject>();
+		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+		internal static readonly List<Invocation> invokes = new List<Invocation>();
+		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		internal static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
+		internal static bool buildingAsset;
+
+		internal class Invocation {
+			internal readonly MonoBehaviour owner;
+			internal readonly string method;
+			internal double due;
+			internal readonly float repeat;
+
+			internal Invocation(MonoBehaviour owner, string method, float time, float repeat) {
+				this.owner = owner;
+				this.method = method;
+				due = Time.now + time;
+				this.repeat = repeat;
+			}
+		}
+
+		public static void Reset() {
+			string file = Path.Combine(Path.GetTempPath(), "playerprefs-" + Environment.ProcessId + ".json");
+			File.Delete(file);
+			Reset(file);
+		}
+
+		public static void Reset(string prefsFile) {
+			foreach (GameObject go in scene) {
+				go.destroyed = true;
+				foreach (Component component in go.components) component.destroyed = true;
+			}
+			foreach (ScriptableObject so in scriptableObjects) so.destroyed = true;
+			scene.Clear();
+			scriptableObjects.Clear();
+			behaviours.Clear();
+			invokes.Clear();
+			coroutines.Clear();
+			destroyQueue.Clear();
+			Log.Clear();
+			DeltaTime = 1F / 60F;
+			FixedDeltaTime = 0.02F;
+			Time.Reset();
+			Input.Reset();
+			PlayerPrefs.Bind(prefsFile);
+			Application.Reset();
+			Screen.Reset();
+			QualitySettings.Reset();
+			GUI.Reset();
+			Physics.Reset();
+			Resources.cache.Clear();
+		}
+
+		public static void Frames(int n) {
+			for (int i = 0; i < n; i++) Frame();
+		}
+
+		public static void Run(float seconds) {
+			double end = Time.unscaledNow + seconds - 1e-6;
+			while (Time.unscaledNow < end) Frame();
+		}
+
+		public static void Frame() {
+			Time.Advance(DeltaTime);
+			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (!b.started && b.awoken && Runs(b)) {
+					b.started = true;
+					Send(b, "Start");
+				}
+			while (Time.fixedNow + FixedDeltaTime <= Time.now + 1e-9) {
+				Time.fixedNow += FixedDeltaTime;
+				Broadcast("FixedUpdate");
+			}
+			Broadcast("Update");
+			foreach (Invocation invocation in invokes.ToArray())
+				while (invokes.Contains(invocation) && invocation.due <= Time.now) {
+					if (invocation.repeat < 0F) invokes.Remove(invocation);
+					Call(invocation.owner, invocation.method, null);
+					if (invocation.repeat <= 0F) break;
+					invocation.due += invocation.repeat;
+				}
+			foreach (Coroutine c in coroutines.ToArray())
+				if (coroutines.Contains(c) && !c.atEndOfFrame && c.lastStep < Time.frames
+					&& (c.waitingFor != null ? c.waitingFor.done : Time.now >= c.resumeAt)) Step(c);
+			Broadcast("LateUpdate");
+			Broadcast("OnGUI");
+			foreach (Coroutine c in coroutines.ToArray())
+				if (coroutines.Contains(c) && c.atEndOfFrame) Step(c);
+			foreach (KeyValuePair<Object, double> entry in destroyQueue.ToArray())
+				if (entry.Value <= Time.now + 1e-9) {
+					destroyQueue.Remove(entry);
+					entry.Key.DestroyNow();
+				}
+			Input.EndFrame();
+		}
+
+		static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabled && b.owner.activeInHierarchy; }
+
+		static void Broadcast(string message) {
+			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (b.started && Runs(b)) Send(b, message);
+		}
+
+		internal static void Awake(Component component) {
+			if (component.awoken) return;
+			component.awoken = true;
+			if (component is MonoBehaviour) Send(component, "Awake");
+		}
+
+		internal static void ActiveChanged(GameObject go, bool wasActive) {
+			if (go.isAsset || go.activeInHierarchy == wasActive) return;
+			if (wasActive) coroutines.RemoveAll(c => c.owner.owner.transform.IsChildOf(go.transform));
+			else AwakeTree(go);
+		}
+
+		internal static void AwakeTree(GameObject go) {
+			if (!go.activeInHierarchy) return;
+			foreach (Component component in go.components.ToArray())
+				if (!component.destroyed) Awake(component);
+			foreach (Transform child in go.transform.children.ToArray()) AwakeTree(child.owner);
+		}
+
+		internal static void Forget(Component component) {
+			MonoBehaviour b = component as MonoBehaviour;
+			if (b == null) return;
+			behaviours.Remove(b);
+			invokes.RemoveAll(i => i.owner == b);
+			coroutines.RemoveAll(c => c.owner == b);
+		}
+
+		// Messages: found by name at any access level, the most-derived declaration winning; a one-parameter form takes the value.
+		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo[]> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo[]>();
+
+		static MethodInfo[] FindMethod(Type type, string name) {
+			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
+			MethodInfo[] found;
+			if (methods.TryGetValue(key, out found)) return found;
+			found = new MethodInfo[2];
+			for (Type t = type; t != null && t != typeof(Object) && found[0] == null && found[1] == null; t = t.BaseType)
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if (m.Name == name && m.GetParameters().Length < 2) found[m.GetParameters().Length] = m;
+			methods[key] = found;
+			return found;
+		}
+
+		internal static bool Send(object target, string message) { return Send(target, message, null); }
+
+		internal static bool Send(object target, string message, object value) {
+			MethodInfo[] found = FindMethod(target.GetType(), message);
+			if (found[0] == null && found[1] == null) return false;
+			object result = Invoke(target, found, value);
+			if (result is IEnumerator && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, (IEnumerator)result, null);
+			return true;
+		}
+
+		internal static object Call(MonoBehaviour target, string methodName, object value) {
+			MethodInfo[] found = FindMethod(target.GetType(), methodName);
+			if (found[0] == null && found[1] == null) {
+				Debug.LogError("Trying to Invoke method: " + target.GetType().Name + "." + methodName + " couldn't be called.");
+				return null;
+			}
+			return Invoke(target, found, value);
+		}
+
+		static object Invoke(object target, MethodInfo[] found, object value) {
+			try {
+				if (found[1] != null && (value != null || found[0] == null)) return found[1].Invoke(target, new object[] { value });
+				return found[0].Invoke(target, null);
+			} catch (TargetInvocationException e) {
+				Debug.LogException(e.InnerException);
+				return null;
+			}
+		}
+
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName) {
+			if (routine == null) return null;
+			if (!owner.owner.activeInHierarchy) {
+				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
+				return null;
+			}
+			Coroutine c = new Coroutine(owner, routine, methodName);
+			coroutines.Add(c);
+			Step(c);
+			return c;
+		}
+
+		static void Step(Coroutine c) {
+			c.lastStep = Time.frames;
+			c.resumeAt = 0;
+			c.waitingFor = null;
+			c.atEndOfFrame = false;
+			bool more;
+			try {
+				more = c.routine.MoveNext();
+			} catch (Exception e) {
+				Debug.LogException(e);
+				more = false;
+			}
+			if (!more) {
+				c.done = true;
+				coroutines.Remove(c);
+				foreach (Coroutine waiting in coroutines.ToArray())
+					if (waiting.waitingFor == c && coroutines.Contains(waiting)) Step(waiting);
+				return;
+			}
+			object yielded = c.routine.Current;
+			if (yielded is WaitForSeconds) c.resumeAt = Time.now + ((WaitForSeconds)yielded).seconds;
+			else if (yielded is WaitForEndOfFrame) c.atEndOfFrame = true;
+			else if (yielded is Coroutine) c.waitingFor = (Coroutine)yielded;
+			else if (yielded is IEnumerator) c.waitingFor = StartCoroutine(c.owner, (IEnumerator)yielded, null);
+		}
+	}
+}

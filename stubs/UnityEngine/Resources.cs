@@ -1,0 +1,32 @@
+// Stand-in for Unity's UnityEngine.Resources: Load reads the game's prefab files shipped beside the program
+// (Resources/<path>.json); a path with no file gives a blank placeholder GameObject named after its last segment.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine {
+	public sealed class Resources {
+		internal static readonly Dictionary<string, GameObject> cache = new Dictionary<string, GameObject>();
+
+		public static Object Load(string path) {
+			GameObject prefab;
+			if (cache.TryGetValue(path, out prefab)) return prefab;
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
+			if (File.Exists(file)) prefab = Prefab.Load(file);
+			else {
+				Engine.buildingAsset = true;
+				prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+				Engine.buildingAsset = false;
+			}
+			cache[path] = prefab;
+			return prefab;
+		}
+
+		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+
+		public static Object Load(string path, Type systemTypeInstance) {
+			Object loaded = Load(path);
+			return systemTypeInstance.IsInstanceOfType(loaded) ? loaded : null;
+		}
+	}
+}
