@@ -55,15 +55,20 @@ static class Program
 		Console.WriteLine("  Pro model shown {0}, standard model shown {1}, light {2}",
 			GameObject.Find("Controller_Model_Pro") != null, GameObject.Find("Controller_Model") != null,
 			GameObject.Find("Directional light").light.intensity);
-		Console.WriteLine("  A_Pro at {0}, Left_Nub_Pro turned {1}, R2_Pro turned {2}",
-			Part("A_Pro").localPosition, Part("Left_Nub_Pro").localEulerAngles, Part("R2_Pro").localEulerAngles);
+		PrintParts("  ");
 
 		MogaInput.SetKey(96, false);
 		MogaInput.SetAxis((int)MogaMotionAxis.AXIS_X, 0);
 		MogaInput.SetAxis((int)MogaMotionAxis.AXIS_RTRIGGER, 0);
 		Engine.Frame();
-		Console.WriteLine("released: A_Pro at {0}, Left_Nub_Pro turned {1}, R2_Pro turned {2}",
-			Part("A_Pro").localPosition, Part("Left_Nub_Pro").localEulerAngles, Part("R2_Pro").localEulerAngles);
+		PrintParts("released: ");
+	}
+
+	static void PrintParts(string heading)
+	{
+		Console.WriteLine(heading + "A_Pro at z {0:F2}, Left_Nub_Pro turned {1:F1} deg, R2_Pro turned {2:F1} deg",
+			Part("A_Pro").localPosition.z, Mathf.DeltaAngle(0, Part("Left_Nub_Pro").localEulerAngles.y),
+			Mathf.DeltaAngle(0, Part("R2_Pro").localEulerAngles.z));
 	}
 
 	static Transform Part(string name)
@@ -74,9 +79,9 @@ static class Program
 	static void RunLibraries()
 	{
 		Engine.Reset();
-		P001::Quality.SetDefaults(20f);
+		P001::Quality.SetDefaults(5f);
 		P001::QualitySettingsCollection quality = P001::Quality.CurrentSettings();
-		Console.WriteLine("001 quality at 20 fps: shadows {0}, physics {1}, effects {2}; screen {3}x{4}",
+		Console.WriteLine("001 quality at 5 fps: shadows {0}, physics {1}, effects {2}; screen {3}x{4}",
 			quality.shadowQuality, quality.physicsQuality, quality.effectsQuality, Screen.width, Screen.height);
 		Console.WriteLine("001 device id: " + P001::UnitySystemInfo.deviceUniqueIdentifier);
 		Console.WriteLine("001 Bladepad: " + P001::Bladepad.instance.status);

@@ -77,10 +77,4 @@ public class GameModeMachine : MonoBehaviour
 		if (mode != null)
 			mode.Update();
 	}
-
-	void OnDestroy()
-	{
-		if (Instance == this)
-			Instance = null;
-	}
 }

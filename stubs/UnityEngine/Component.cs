@@ -33,7 +33,7 @@ namespace UnityEngine {
 
 		internal override void DestroyNow() {
 			if (destroyed) return;
-			if (awoken) Engine.Send(this, "OnDestroy");
+			if (awoken && this is MonoBehaviour) Engine.Send(this, "OnDestroy");
 			if (owner != null) owner.components.Remove(this);
 			Engine.Forget(this);
 			destroyed = true;

@@ -10,12 +10,13 @@ namespace UnityEngine {
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation) {
 			if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject sourceRoot = original is Component ? ((Component)original).owner : original as GameObject;
+			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			if (sourceRoot == null) {
 				Object copy = original.CloneBare();
+				CopyFields(original, copy, map);
 				if (copy is ScriptableObject) Engine.scriptableObjects.Add((ScriptableObject)copy);
 				return copy;
 			}
-			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			bool building = Engine.buildingAsset;
 			Engine.buildingAsset = false;
 			GameObject rootCopy = CopyTree(sourceRoot, null, map);
@@ -47,7 +48,7 @@ namespace UnityEngine {
 		}
 
 		static void CopyFields(Object source, Object copy, Dictionary<Object, Object> map) {
-			for (Type t = source.GetType(); t != typeof(Component); t = t.BaseType)
+			for (Type t = source.GetType(); t != typeof(Component) && t != typeof(Object); t = t.BaseType)
 				if (t != typeof(MonoBehaviour))
 					foreach (FieldInfo field in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 						field.SetValue(copy, CopyValue(field.GetValue(source), map));
@@ -68,6 +69,8 @@ namespace UnityEngine {
 				foreach (object item in (IList)value) copy.Add(CopyValue(item, map));
 				return copy;
 			}
+			if (value is IDictionary && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(Dictionary<,>))
+				return Activator.CreateInstance(value.GetType(), value);
 			return value;
 		}
 	}

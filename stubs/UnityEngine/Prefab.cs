@@ -43,7 +43,7 @@ namespace UnityEngine {
 					if (type == null) throw new InvalidDataException("Prefab component type not found: " + typeName);
 					Component component = type == typeof(Transform) ? go.transform : go.Attach(type);
 					JsonElement member;
-					if (entry.TryGetProperty("enabled", out member)) ((Behaviour)component).enabled = member.GetBoolean();
+					if (entry.TryGetProperty("enabled", out member)) SetMember(component, "enabled", member, null);
 					if (entry.TryGetProperty("fields", out member)) fields.Add(new KeyValuePair<Component, JsonElement>(component, member));
 				}
 			if (data.TryGetProperty("children", out value))
@@ -67,19 +67,20 @@ namespace UnityEngine {
 		}
 
 		static void SetMembers(object target, JsonElement members, GameObject root) {
-			foreach (JsonProperty member in members.EnumerateObject()) {
-				FieldInfo field = null;
-				for (Type t = target.GetType(); t != null && field == null; t = t.BaseType)
-					field = t.GetField(member.Name, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (field != null) {
-					field.SetValue(target, Convert(member.Value, field.FieldType, root));
-					continue;
-				}
-				PropertyInfo property = target.GetType().GetProperty(member.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (property == null || !property.CanWrite)
-					throw new InvalidDataException("Prefab field not found: " + target.GetType().Name + "." + member.Name);
-				property.SetValue(target, Convert(member.Value, property.PropertyType, root));
+			foreach (JsonProperty member in members.EnumerateObject()) SetMember(target, member.Name, member.Value, root);
+		}
+
+		static void SetMember(object target, string name, JsonElement value, GameObject root) {
+			FieldInfo field = null;
+			for (Type t = target.GetType(); t != null && field == null; t = t.BaseType)
+				field = t.GetField(name, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (field != null) {
+				field.SetValue(target, Convert(value, field.FieldType, root));
+				return;
 			}
+			PropertyInfo property = target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (property == null || !property.CanWrite) throw new InvalidDataException("Prefab field not found: " + target.GetType().Name + "." + name);
+			property.SetValue(target, Convert(value, property.PropertyType, root));
 		}
 
 		static object Convert(JsonElement value, Type type, GameObject root) {

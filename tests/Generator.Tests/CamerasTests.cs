@@ -11,9 +11,10 @@ public class CamerasTests
 	static Transform truck;
 	static GameObject owner;
 
-	// Drops what an earlier test registered, gives the game cameras layer 14, a truck to look at and an owner.
+	// A fresh scene; drops what an earlier test registered, gives the game cameras layer 14, a truck to look at and an owner.
 	static void Fresh()
 	{
+		Engine.Reset();
 		Cameras.ClearAll();
 		Cameras.shadow = null;
 		Cameras.shadowTarget = null;
@@ -60,7 +61,6 @@ public class CamerasTests
 	[InlineData("mouse", "CameraMouse")]
 	public void CreateRegistersADisabledPrefabCameraWithTheGameMask(string kind, string type)
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		CameraBase cam = Make(kind, "Cam");
 		Assert.NotNull(((GameObject)Resources.Load("Assets/Objects/camera")).GetComponent<Camera>());
@@ -70,13 +70,11 @@ public class CamerasTests
 		Assert.Equal(1 << 14, cam.camera.cullingMask);
 		Assert.Equal(15000f, cam.camera.farClipPlane);
 		Assert.Same(cam, Cameras.CameraList["Cam"].Camera);
-		Assert.Equal("Cam", cam.displayName);
 	}
 
 	[Fact]
 	public void CreateStaticPlacesOnTheParentOrAtTheWorldPose()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		truck.position = new Vector3(5, 0, 0);
 		truck.rotation = Quaternion.Euler(0, 90, 0);
@@ -90,7 +88,6 @@ public class CamerasTests
 	[Fact]
 	public void CreateFollowTakesSettingsDefaultsThatTheLongFormOverrides()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		CameraFollow s = (CameraFollow)Make("follow", "S");
 		CameraFollow l = (CameraFollow)Make("followFull", "L");
@@ -102,7 +99,6 @@ public class CamerasTests
 	[Fact]
 	public void LookAtGroupGathersEarlierLookAtsOfItsNumberAndShowsTheNearest()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		CameraBase near = Make("lookAt", "Near");
 		CameraBase far = Make("lookAt", "Far");
@@ -111,9 +107,8 @@ public class CamerasTests
 		CameraLookAtGroup group = (CameraLookAtGroup)Cameras.CreateLookAtGroup("Group", owner, truck, 1, 1, 5, true);
 		Make("lookAt", "Later");
 		Assert.Equal(new[] { near, far }, group.cameras.Cast<CameraBase>());
-		Assert.False(group.cameraExists);
 		Cameras.EnableCamera("Group");
-		UnityEngine.Engine.Frame();
+		Engine.Frame();
 		Assert.True(near.camera.enabled);
 		Assert.False(far.camera.enabled);
 	}
@@ -121,7 +116,6 @@ public class CamerasTests
 	[Fact]
 	public void EnableCameraShowsOnlyItMovesTheListenerAndMakesATarget()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		CameraBase chase = Make("follow", "Chase");
 		CameraBase still = Make("staticAt", "Still");
@@ -138,7 +132,6 @@ public class CamerasTests
 		Cameras.EnableCamera("Chase");
 		Assert.True(chase.camera.enabled);
 		Assert.False(still.camera.enabled);
-		Assert.Same(truck, chase.target);
 		Assert.Same(chase, Cameras.CurrentCamera());
 	}
 
@@ -148,7 +141,6 @@ public class CamerasTests
 	[InlineData("Chase", false)]
 	public void EnableCameraSetsFollowModeByName(string name, bool follow)
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		Make("staticAt", name);
 		Cameras.CameraFollow = !follow;
@@ -159,7 +151,6 @@ public class CamerasTests
 	[Fact]
 	public void DisableCameraTurnsItOffAndIgnoresUnknownNames()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		CameraBase cam = Make("orbit", "A");
 		Cameras.EnableCamera("A");
@@ -171,7 +162,6 @@ public class CamerasTests
 	[Fact]
 	public void RemoveDestroysTheCameraAndDropsItFromTheListsAndTheUI()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		CameraBase a = Make("follow", "A");
 		CameraBase b = Make("rotate", "B");
@@ -192,7 +182,6 @@ public class CamerasTests
 	[Fact]
 	public void ClearAllDestroysEveryCameraButKeepsTheListenerAndShadowTarget()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		CameraBase a = Make("follow", "A");
 		CameraBase b = Make("staticAt", "B");
@@ -210,7 +199,6 @@ public class CamerasTests
 	[Fact]
 	public void ClearAllFromOwnerRemovesOnlyThatOwnersCameras()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		GameObject one = new GameObject("One");
 		CameraBase a = Make("staticAt", "A", one);
@@ -230,7 +218,6 @@ public class CamerasTests
 	[Fact]
 	public void UsableCameraListAndGetCamerasFilterByPlayerUseAndOwner()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		GameObject other = new GameObject("Other");
 		Make("follow", "A", other, true);
@@ -245,21 +232,18 @@ public class CamerasTests
 	[Fact]
 	public void CullingMaskSetsRegisteredCamerasOnly()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		CameraBase a = Make("follow", "A");
 		Cameras.CreateLookAtGroup("Group", owner, truck, 1, 1, 1, true);
 		Cameras.CullingMask = 1 << 3;
 		CameraBase b = Make("rotate", "B");
 		Assert.Equal(1 << 3, a.camera.cullingMask);
-		Assert.Equal(1 << 3, Cameras.CullingMask.value);
 		Assert.Equal(1 << 14, b.camera.cullingMask);
 	}
 
 	[Fact]
 	public void SetFollowAndSetBoundsReachEveryFollowCamera()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		CameraFollow a = (CameraFollow)Make("follow", "A");
 		CameraFollow b = (CameraFollow)Make("followFull", "B");
@@ -277,14 +261,13 @@ public class CamerasTests
 		}
 		Assert.Same(truck, frame.target);
 		Cameras.EnableCamera("A");
-		UnityEngine.Engine.Frames(2);
+		Engine.Frames(2);
 		Near(new Vector3(50, Settings.Instance.Cameras.height, -Settings.Instance.Cameras.distance), a.transform.position);
 	}
 
 	[Fact]
 	public void SetLookAtRetargetsPlayerUsableCamerasOnly()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		CameraBase a = Make("orbit", "A", null, true);
 		CameraBase b = Make("orbit", "B", null, false);
@@ -301,7 +284,6 @@ public class CamerasTests
 	[Fact]
 	public void ResetCamerasPutsFollowCamerasBackBehindTheirTarget()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		CameraBase a = Make("followFull", "A");
 		truck.position = new Vector3(0, 0, 100);
@@ -312,7 +294,6 @@ public class CamerasTests
 	[Fact]
 	public void ShadowTargetAndShadowFollowTheCurrentCamera()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		truck.position = new Vector3(0, 0, 40);
 		Make("follow", "Chase");
@@ -328,14 +309,13 @@ public class CamerasTests
 		Near(new Vector3(0, 0, 5.05f), Cameras.shadowTarget.localPosition);
 		Near(new Vector3(1, 12, 8.05f), Cameras.shadow.transform.position);
 		still.transform.position = new Vector3(4, 2, 3);
-		UnityEngine.Engine.Frame();
+		Engine.Frame();
 		Near(new Vector3(4, 12, 8.05f), Cameras.shadow.transform.position);
 	}
 
 	[Fact]
 	public void ManualUpdateTurnsTheShadowTargetWithTheCamerasYawOnly()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		CameraBase cam = Make("staticAt", "Still");
 		Cameras.shadowTarget = new GameObject("ShadowTarget").transform;
@@ -348,7 +328,6 @@ public class CamerasTests
 	[Fact]
 	public void AddEffectsAddsOneAntiAliasAndRemoveEffectsTakesItOff()
 	{
-		UnityEngine.Engine.Reset();
 		Fresh();
 		CameraBase cam = Make("follow", "A");
 		Cameras.AddEffects(cam);

@@ -36,6 +36,8 @@ class DragScreen
 		UiScene.Set(lights, "leftLights", left = UiScene.Many<UIButton>("left", lights, 6));
 		UiScene.Set(lights, "rightLights", right = UiScene.Many<UIButton>("right", lights, 6));
 		UiScene.Set(lights, "descriptions", descriptions = UiScene.Many<SpriteText>("description", lights, 7));
+		foreach (SpriteText description in descriptions)
+			description.Hide(true);
 		UiScene.Add<SpriteText>("react_bad", lights);
 		UiScene.Add<SpriteText>("react_good", lights);
 		if (mode is GameModeDrag)
@@ -142,7 +144,7 @@ public class DragHudTests
 	{
 		Engine.Reset();
 		Begin(new GameModeDrag());
-		screen.splits.Positions(0.6f, 0.4f, 400);
+		screen.splits.Positions(0.4f, 0.6f, 400);
 		screen.splits.UpdateLead();
 		screen.lights.PreStage(0);
 		screen.ui.TooEarly();

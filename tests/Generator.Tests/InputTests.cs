@@ -16,7 +16,7 @@ public class InputTests
 	static CarController Truck()
 	{
 		Engine.Reset();
-		Trucks.ClearAll();
+		Scene.ForgetTrucks();
 		GameEntities.TruckInfo info;
 		Database.Truck(1, out info);
 		return Trucks.Create("player", info, new Vector3(0, 0, 5), Quaternion.identity, null, 1);

@@ -13,7 +13,7 @@ public class PerformanceTests
 	public void TestPerformanceTimesTwoTrucksThenClearsUpAndRestoresQuality()
 	{
 		Engine.Reset();
-		Trucks.ClearAll();
+		Scene.ForgetTrucks();
 		Quality.Effects = Quality.EffectsQuality.None;
 		Quality.Shadow = Quality.ShadowQuality.DynamicLow;
 		new GameObject("Host").AddComponent<Host>().StartCoroutine(PerformanceChecker.TestPerformance());
@@ -51,19 +51,6 @@ public class PerformanceTests
 		RollingAverage frames = cam.Finish();
 		Assert.Equal(1f / 60f, frames.MedianValue, 5);
 		Assert.Equal((3f / 60f + 0.5f) / 4f, frames.AverageValue, 5);
-	}
-
-	[Fact]
-	public void StoredChoicesAreLoadedAtLaunchAndMissingOnesTakeTheDefaults()
-	{
-		Engine.Reset();
-		PlayerPrefs.SetInt("QUALITY_PHYSICS", 0);
-		PlayerPrefs.SetInt("QUALITY_EFFECTS", 1);
-		typeof(Quality).TypeInitializer.Invoke(null, null);
-		Assert.Equal(Quality.PhysicsQuality.Low, Quality.Physics);
-		Assert.Equal(Quality.EffectsQuality.SkidmarksOnly, Quality.Effects);
-		Assert.Equal(Quality.ShadowQuality.DynamicHigh, Quality.Shadow);
-		Assert.Equal(Quality.DecalsQuality.Full, Quality.Decals);
 	}
 
 	[Fact]

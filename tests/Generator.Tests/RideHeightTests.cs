@@ -10,7 +10,7 @@ public class RideHeightTests
 	public void TrucksOneToThirtyLogTheirRideHeightFiveSecondsAfterSetUp()
 	{
 		Engine.Reset();
-		Trucks.ClearAll();
+		Scene.ForgetTrucks();
 		PlayerPrefs.SetInt("PERFORMANCE_CHECKED", 1);
 		new GameObject("Game").AddComponent<GameModeMachine>();
 		new GameObject("RideHeight").AddComponent<CarRideHeight>();

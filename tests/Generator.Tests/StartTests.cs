@@ -32,6 +32,7 @@ public class StartTests
 	{
 		string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
 		Engine.Reset(prefs);
+		Scene.ForgetTrucks();
 		Engine.DeltaTime = 0.05f;
 		Machine(false);
 		Engine.Run(3.5f);

@@ -15,7 +15,7 @@ public class TrucksTests
 	static void Fresh()
 	{
 		Engine.Reset();
-		Trucks.ClearAll();
+		Scene.ForgetTrucks();
 	}
 
 	[Fact]

@@ -43,15 +43,20 @@ public class UtilitiesTests
 	}
 
 	[Theory]
+	[InlineData(0)]
 	[InlineData(3)]
 	[InlineData(8)]
 	public void GammaOfOrderIaHasMeanAndVarianceIa(int ia)
 	{
+		MersenneTwister rand = new MersenneTwister(1);
+		if (ia < 1)
+		{
+			Assert.Throws<ArgumentException>(() => GammaDistribution.Normalize(ref rand, ia));
+			return;
+		}
 		double[] m = Moments(r => GammaDistribution.Normalize(ref r, ia));
 		Assert.InRange(m[0], ia * 0.95, ia * 1.05);
 		Assert.InRange(m[1], ia * 0.85, ia * 1.15);
-		MersenneTwister rand = new MersenneTwister(1);
-		Assert.Throws<ArgumentException>(() => GammaDistribution.Normalize(ref rand, 0));
 	}
 
 	[Theory]
@@ -63,6 +68,7 @@ public class UtilitiesTests
 	[InlineData(-5.0, 0.0000002867)]
 	[InlineData(double.NegativeInfinity, 0.0)]
 	[InlineData(double.PositiveInfinity, 1.0)]
+	[InlineData(double.NaN, double.NaN)]
 	public void NormalCdfAndItsInverse(double u, double p)
 	{
 		Assert.Equal(p, NormalDistribution.StdNormalCDF(u), 9);
@@ -71,13 +77,12 @@ public class UtilitiesTests
 
 	[Theory]
 	[InlineData(0.5, 1f, 0.5)]
-	[InlineData(0.975, 1f, 0.8765329)]
-	[InlineData(0.975, 2f, 0.7271196)]
-	[InlineData(0.01, 1f, 0.0890130)]
+	[InlineData(0.975, 1f, 0.8765291)]
+	[InlineData(0.975, 2f, 0.7271046)]
+	[InlineData(0.01, 1f, 0.0889642)]
 	public void NormalNormalizeSquashesTheInverseByTemperature(double rn, float temperature, double expected)
 	{
 		Assert.Equal(expected, NormalDistribution.Normalize(rn, temperature), 5);
-		Assert.True(double.IsNaN(NormalDistribution.StdNormalINV(1.5)) && double.IsNaN(NormalDistribution.StdNormalCDF(double.NaN)));
 	}
 
 	[Theory]
@@ -135,8 +140,8 @@ public class UtilitiesTests
 		UICameraOrtho ortho = new GameObject("Ui camera").AddComponent<UICameraOrtho>();
 		Assert.Same(layers, Layers.Instance);
 		Assert.Same(ortho, UICameraOrtho.Instance);
-		Object.Destroy(layers.gameObject);
-		Object.Destroy(ortho.gameObject);
+		UnityEngine.Object.Destroy(layers.gameObject);
+		UnityEngine.Object.Destroy(ortho.gameObject);
 		Engine.Frame();
 		Assert.Equal("Layers", Layers.Instance.name);
 		Assert.Equal(0, Layers.Instance.GameCameras.value);

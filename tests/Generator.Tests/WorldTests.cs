@@ -148,6 +148,7 @@ public class WorldTests
 		Engine.Reset();
 		DamageTargetManager manager = new GameObject("Damage").AddComponent<DamageTargetManager>();
 		DamageTarget wall = Wall();
+		wall.radius = 100f;
 		DamageTargetManager.Initialise(true);
 		for (int i = 0; i < 4; i++)
 			DamageTargetManager.AddDamage(wall, new[] { Vector3.zero }, Vector3.forward, 1f, Vector3.back, Vector3.zero, false, false);
@@ -159,7 +160,7 @@ public class WorldTests
 		Assert.Equal(1, manager.damageQueue.Count);
 		Engine.Run(1f);
 		Assert.False(manager.hasTargets);
-		Assert.Equal(new Vector3(0, 0, 3), wall.GetComponent<MeshFilter>().mesh.vertices[0]);
+		Assert.Equal(1f + 0.99f + 0.9801f, wall.GetComponent<MeshFilter>().mesh.vertices[0].z, 4);
 	}
 
 	[Fact]

@@ -1,15 +1,26 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Loader;
 using UnityEngine;
 using Xunit;
 
 public class Part001Tests
 {
-	// Quality reads PlayerPrefs once, in its static initialiser; running that again is a later launch of the game.
-	static void LaunchQuality()
+	// Quality reads PlayerPrefs once, at its first use in the process; a fresh copy of 001 is a later launch.
+	static Type LaunchQuality()
 	{
-		typeof(Quality).TypeInitializer.Invoke(null, null);
+		return new AssemblyLoadContext(null, true).LoadFromAssemblyPath(typeof(Quality).Assembly.Location).GetType("Quality");
+	}
+
+	// The rest use this process's Quality, with every choice set first, so no test depends on another's.
+	static void SetEveryChoice()
+	{
+		Quality.Shadow = Quality.ShadowQuality.DynamicHigh;
+		Quality.Physics = Quality.PhysicsQuality.High;
+		Quality.Resolution = Quality.ResolutionQuality.Full;
+		Quality.Effects = Quality.EffectsQuality.All;
+		Quality.Decals = Quality.DecalsQuality.Full;
 	}
 
 	static string NewPrefsFile()
@@ -24,17 +35,14 @@ public class Part001Tests
 		PlayerPrefs.SetInt("QUALITY_SHADOW", (int)Quality.ShadowQuality.DynamicHigh);
 		PlayerPrefs.SetInt("QUALITY_RESOLUTION", (int)Quality.ResolutionQuality.Half);
 		PlayerPrefs.SetInt("QUALITY_EFFECTS", (int)Quality.EffectsQuality.None);
-		LaunchQuality();
-		Quality.Init();
-		QualitySettingsCollection settings = Quality.CurrentSettings();
-		Assert.Equal(Quality.ShadowQuality.DynamicHigh, settings.shadowQuality);
-		Assert.Equal(Quality.ResolutionQuality.Half, settings.resolutionQuality);
-		Assert.Equal(Quality.EffectsQuality.None, settings.effectsQuality);
-		Assert.Equal(Quality.PhysicsQuality.High, settings.physicsQuality);
-		Assert.Equal(Quality.DecalsQuality.Full, settings.decalsQuality);
+		Type quality = LaunchQuality();
+		quality.GetMethod("Init").Invoke(null, null);
+		string[] names = { "Shadow", "Physics", "Resolution", "Effects", "Decals" };
+		Assert.Equal("DynamicHigh High Half None Full", string.Join(" ", Array.ConvertAll(names, name => quality.GetProperty(name).GetValue(null))));
 		Assert.Equal(1, QualitySettings.GetQualityLevel());
-		Assert.Equal(new Vector2(960, 540), Quality.ScreenResolution);
+		Assert.Equal(new Vector2(960, 540), quality.GetProperty("ScreenResolution").GetValue(null));
 		Assert.Equal(960, Screen.width);
+		Assert.Equal(540, Screen.height);
 	}
 
 	[Theory]
@@ -47,7 +55,7 @@ public class Part001Tests
 	{
 		string file = NewPrefsFile();
 		Engine.Reset(file);
-		LaunchQuality();
+		SetEveryChoice();
 		switch (key)
 		{
 			case "QUALITY_SHADOW": Quality.Shadow = Quality.ShadowQuality.DynamicLow; break;
@@ -66,7 +74,7 @@ public class Part001Tests
 	public void Quality_shadow_physics_and_decals_pick_level_one_only_for_high_shadows(Quality.ShadowQuality shadow, int level)
 	{
 		Engine.Reset();
-		LaunchQuality();
+		SetEveryChoice();
 		Quality.Shadow = shadow;
 		Assert.Equal(level, QualitySettings.GetQualityLevel());
 		QualitySettings.SetQualityLevel(1 - level);
@@ -87,7 +95,7 @@ public class Part001Tests
 	public void Quality_resolution_scales_the_native_size(Quality.ResolutionQuality resolution, int width, int height)
 	{
 		Engine.Reset();
-		LaunchQuality();
+		SetEveryChoice();
 		Quality.Resolution = Quality.ResolutionQuality.Half;
 		Quality.Resolution = resolution;
 		Assert.Equal(width, Screen.width);
@@ -104,7 +112,7 @@ public class Part001Tests
 	public void Quality_defaults_follow_the_frame_rate_tier(float fps, Quality.ShadowQuality shadow, Quality.PhysicsQuality physics, Quality.EffectsQuality effects, Quality.ResolutionQuality resolution)
 	{
 		Engine.Reset();
-		LaunchQuality();
+		SetEveryChoice();
 		Quality.SetDefaults(fps);
 		QualitySettingsCollection settings = Quality.CurrentSettings();
 		Assert.Equal(shadow, settings.shadowQuality);

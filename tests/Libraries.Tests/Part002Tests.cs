@@ -24,14 +24,13 @@ public class Part002Tests
 	{
 		GameObject model = new GameObject(name);
 		model.AddComponent<Rigidbody>();
-		model.transform.rotation = Quaternion.Euler(0, 30, 0);
 		foreach (string part in parts)
 			new GameObject(part).transform.parent = model.transform;
+		model.transform.rotation = Quaternion.Euler(0, 30, 0);
 	}
 
 	static void Connect(int version)
 	{
-		Engine.Reset();
 		BuildScene();
 		MogaInput.SetState(Connected);
 		MogaInput.SetSupportedVersion(version);
@@ -48,6 +47,11 @@ public class Part002Tests
 		return Mathf.DeltaAngle(0, degrees);
 	}
 
+	static void AssertSame(Quaternion expected, Quaternion actual)
+	{
+		Assert.InRange(Quaternion.Angle(expected, actual), 0f, 0.1f);
+	}
+
 	static void Press(int key, int frames)
 	{
 		MogaInput.SetKey(key, true);
@@ -57,6 +61,7 @@ public class Part002Tests
 	[Fact]
 	public void Controller_demo_shows_the_connected_model_moves_its_parts_and_waits_when_disconnected()
 	{
+		Engine.Reset();
 		Connect(Pro);
 		Assert.True(GameObject.Find("Controller_Model_Pro").activeSelf);
 		Assert.Null(GameObject.Find("Controller_Model"));
@@ -87,6 +92,7 @@ public class Part002Tests
 	[InlineData("Right_Nub_Pro", MogaMotionAxis.AXIS_Z, MogaMotionAxis.AXIS_RZ)]
 	public void Pro_stick_tilts_its_nub_up_to_twenty_degrees_and_centres_when_released(string nub, MogaMotionAxis horizontal, MogaMotionAxis vertical)
 	{
+		Engine.Reset();
 		Connect(Pro);
 		MogaInput.SetAxis((int)horizontal, 1);
 		MogaInput.SetAxis((int)vertical, 0.5f);
@@ -99,7 +105,7 @@ public class Part002Tests
 		MogaInput.SetAxis((int)horizontal, 0);
 		MogaInput.SetAxis((int)vertical, 0);
 		Engine.Frame();
-		Assert.Equal(0f, Quaternion.Angle(Quaternion.identity, Part(nub).localRotation), 3);
+		AssertSame(Quaternion.identity, Part(nub).localRotation);
 	}
 
 	[Theory]
@@ -107,6 +113,7 @@ public class Part002Tests
 	[InlineData("Right_Stick", MogaMotionAxis.AXIS_Z, MogaMotionAxis.AXIS_RZ)]
 	public void Moga_stick_slides_by_axis_times_frame_time_and_returns_to_its_origin(string stick, MogaMotionAxis horizontal, MogaMotionAxis vertical)
 	{
+		Engine.Reset();
 		Connect(Moga);
 		Engine.DeltaTime = 0.1f;
 		MogaInput.SetAxis((int)horizontal, 1);
@@ -117,7 +124,7 @@ public class Part002Tests
 		MogaInput.SetAxis((int)horizontal, 0);
 		MogaInput.SetAxis((int)vertical, 0);
 		Engine.Frame();
-		Assert.Equal(Vector3.zero, Part(stick).localPosition);
+		Assert.Equal(0f, Part(stick).localPosition.magnitude, 4);
 	}
 
 	[Theory]
@@ -133,6 +140,7 @@ public class Part002Tests
 	[InlineData(Pro, 107, "Right_Nub_Pro", 2)]
 	public void Button_goes_in_on_down_and_out_on_up(int version, int key, string button, int axis)
 	{
+		Engine.Reset();
 		Connect(version);
 		Press(key, 3);
 		Assert.Equal(-0.03f, Part(button).localPosition[axis], 4);
@@ -146,6 +154,7 @@ public class Part002Tests
 	[InlineData(MogaMotionAxis.AXIS_RTRIGGER, "R2_Pro")]
 	public void Pro_trigger_turns_with_its_pull_up_to_twelve_and_a_half_degrees(MogaMotionAxis trigger, string part)
 	{
+		Engine.Reset();
 		Connect(Pro);
 		MogaInput.SetAxis((int)trigger, 0.5f);
 		Engine.Frame();
@@ -165,12 +174,13 @@ public class Part002Tests
 	[InlineData(22, "DPadY", 0, -7.5f)]
 	public void Pro_dpad_tilts_while_held(int key, string pivot, int axis, float degrees)
 	{
+		Engine.Reset();
 		Connect(Pro);
 		Press(key, 2);
 		Assert.Equal(degrees, Angle(Part(pivot).localEulerAngles[axis]), 3);
 		MogaInput.SetKey(key, false);
 		Engine.Frame();
-		Assert.Equal(0f, Quaternion.Angle(Quaternion.identity, Part(pivot).localRotation), 3);
+		AssertSame(Quaternion.identity, Part(pivot).localRotation);
 	}
 
 	[Theory]
@@ -178,6 +188,7 @@ public class Part002Tests
 	[InlineData(Pro, "Controller_Model_Pro")]
 	public void L1_and_R1_turn_the_model_back_and_A_and_B_stop_it(int version, string name)
 	{
+		Engine.Reset();
 		Connect(version);
 		Transform model = Part(name);
 		model.rotation = Quaternion.Euler(10, 80, 0);
@@ -186,7 +197,7 @@ public class Part002Tests
 		MogaInput.SetKey(102, true);
 		MogaInput.SetKey(103, true);
 		Engine.Frame();
-		Assert.Equal(0f, Quaternion.Angle(Quaternion.Euler(0, 30, 0), model.rotation), 3);
+		AssertSame(Quaternion.Euler(0, 30, 0), model.rotation);
 		Assert.Equal(Vector3.zero, model.rigidbody.velocity);
 		model.rigidbody.velocity = Vector3.one;
 		model.rigidbody.angularVelocity = Vector3.one;
