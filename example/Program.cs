@@ -103,9 +103,26 @@ static class Program
 		ad.ShowInterstial();
 	}
 
-	// The game (005): its scene object and first frames. The lead fills this in.
+	// The game (005): the scene object holding GameModeMachine, on a first launch and on a later one.
 	static void RunGame()
 	{
-		Console.WriteLine("game start: TODO");
+		string prefs = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "example-playerprefs.json");
+		System.IO.File.Delete(prefs);
+		for (int launch = 1; launch <= 2; launch++)
+		{
+			Engine.Reset(prefs);
+			new GameObject("GameModeMachine").AddComponent<GameModeMachine>();
+			Engine.Run(5f);
+			Console.WriteLine("005 launch {0}: performance checks run {1}, median {2:F0} fps, shadows {3}, effects {4}, trucks left {5}",
+				launch, PlayerPrefs.GetInt("PERFORMANCE_CHECKED", 0), PerformanceChecker.MedianFPS,
+				Quality.Shadow, Quality.Effects, UnityEngine.Object.FindObjectsOfType(typeof(CarController)).Length);
+		}
+		GameModeMachine.Pause(true);
+		float before = Time.time;
+		Engine.Run(1f);
+		Console.WriteLine("005 paused: clock moved {0:F2} s in one second, paused {1}", Time.time - before, GameModeMachine.IsPaused);
+		GameModeMachine.Pause(false);
+		Engine.Run(1f);
+		Console.WriteLine("005 unpaused: clock at {0:F2} s", Time.time);
 	}
 }

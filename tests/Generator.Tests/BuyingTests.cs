@@ -77,7 +77,7 @@ namespace Generator.Tests
 		{
 			Engine.Reset();
 			UIGarageBuyButton panel = Build<UIGarageBuyButton>("ui_garage_buy", p => p.back = Child<UIButton3D>(p, "back"));
-			GameObject part = Objects.CreateImmediate("wheel", "upgrade_part", "Trucks/body_racer", null, Vector3.zero, Quaternion.identity);
+			GameObject part = Objects.CreateImmediate("wheel", "upgrade_part", "Upgrades/wheel", null, Vector3.zero, Quaternion.identity);
 			Engine.Frame();
 			if (how == "escape")
 			{
@@ -110,6 +110,7 @@ namespace Generator.Tests
 			menu.back.OnInput(Ptr(EVT.TAP));
 			Assert.False(menu.Visibility);
 			menu.Visibility = true;
+			// An open popup lets the test read the wait text that the store's answer then takes down.
 			UIProgress.Create("Loading");
 			SpriteText wait = GameObject.Find("ui_progress/message").GetComponent<SpriteText>();
 			Billing.Paid = paid;

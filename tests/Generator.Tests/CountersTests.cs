@@ -1,4 +1,3 @@
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -8,7 +7,6 @@ namespace Generator.Tests
 	{
 		static T Counter<T>(Vector3 home) where T : Component
 		{
-			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			GameObject go = new GameObject(typeof(T).Name);
 			go.transform.position = home;
 			go.AddComponent<SpriteText>();
