@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Debug: log lines go to the console and to Engine.Log; drawing helpers draw nothing.
+// Stand-in for Unity's UnityEngine.Debug: log lines go to the console and to Engine.Log; rays are kept for the frame in Engine.Rays, lines draw nothing.
 using System;
 
 namespace UnityEngine {
@@ -17,9 +17,9 @@ namespace UnityEngine {
 		public static void LogException(Exception exception) { Write("Exception: " + exception.Message); }
 		public static void LogException(Exception exception, Object context) { LogException(exception); }
 
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
+		public static void DrawRay(Vector3 start, Vector3 dir) { DrawRay(start, dir, Color.white); }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { Engine.Rays.Add((start, dir, color)); }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { DrawRay(start, dir, color); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }

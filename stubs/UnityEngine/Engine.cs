@@ -12,6 +12,7 @@ namespace UnityEngine {
 		public static float DeltaTime = 1F / 60F;
 		public static float FixedDeltaTime = 0.02F;
 		public static readonly List<string> Log = new List<string>();
+		public static readonly List<(Vector3 start, Vector3 dir, Color color)> Rays = new List<(Vector3 start, Vector3 dir, Color color)>();
 
 		internal static readonly List<GameObject> scene = new List<GameObject>();
 		internal static readonly List<ScriptableObject> scriptableObjects = new List<ScriptableObject>();
@@ -54,6 +55,7 @@ namespace UnityEngine {
 			coroutines.Clear();
 			destroyQueue.Clear();
 			Log.Clear();
+			Rays.Clear();
 			DeltaTime = 1F / 60F;
 			FixedDeltaTime = 0.02F;
 			Time.Reset();
@@ -78,6 +80,7 @@ namespace UnityEngine {
 
 		public static void Frame() {
 			Time.Advance(DeltaTime);
+			Rays.Clear();
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (!b.started && b.awoken && Runs(b)) {
 					b.started = true;

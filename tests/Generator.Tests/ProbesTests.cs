@@ -49,13 +49,17 @@ public class ProbesTests
 		Assert.Equal(new[] { "0", "-0.5" }, Engine.Log);
 	}
 
-	// The engine stand-in keeps no record of Debug.DrawRay, so this only runs the probe through its turned, leaning branch.
-	[Fact]
-	public void TestWheelDrawsItsRaysWhenTurnedAndLeaning()
+	[Theory]
+	[InlineData(0f, 0f, 0f, -15f, 0f, 0f, 15f)]
+	[InlineData(180f, 40f, -17.14f, -11.49f, 0f, 0f, 15f)]
+	public void TestWheelDrawsItsRays(float yaw, float lean, float fx, float fy, float fz, float ux, float uz)
 	{
 		Engine.Reset();
-		new GameObject("Wheel").AddComponent<TestWheel>().transform.rotation = Quaternion.Euler(0, 180, 40);
+		new GameObject("Wheel").AddComponent<TestWheel>().transform.rotation = Quaternion.Euler(0, yaw, lean);
 		Engine.Frames(2);
-		Assert.Empty(Engine.Log);
+		Assert.Equal(6, Engine.Rays.Count);
+		Assert.Equal(Color.gray, Engine.Rays[3].color);
+		Assert.True(Vector3.Distance(new Vector3(fx, fy, fz), Engine.Rays[3].dir) < 0.01f, Engine.Rays[3].dir.ToString());
+		Assert.True(new Vector3(ux, 0, uz) == Engine.Rays[4].dir);
 	}
 }
