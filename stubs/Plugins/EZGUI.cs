@@ -58,14 +58,11 @@ public struct POINTER_INFO
 {
 	public enum INPUT_EVENT
 	{
-		NO_CHANGE,
-		PRESS,
-		RELEASE,
-		TAP,
-		MOVE,
-		MOVE_OFF,
-		RELEASE_OFF,
-		DRAG
+		PRESS = 1,
+		RELEASE = 2,
+		TAP = 3,
+		MOVE = 4,
+		RELEASE_OFF = 6
 	}
 
 	public INPUT_EVENT evt;
@@ -89,11 +86,6 @@ public class UIButton : SpriteRoot
 
 	public void OnInput(POINTER_INFO ptr)
 	{
-		OnInput(ref ptr);
-	}
-
-	public void OnInput(ref POINTER_INFO ptr)
-	{
 		if (inputDelegate != null)
 			inputDelegate(ref ptr);
 	}
@@ -109,11 +101,6 @@ public class UIButton3D : MonoBehaviour
 	}
 
 	public void OnInput(POINTER_INFO ptr)
-	{
-		OnInput(ref ptr);
-	}
-
-	public void OnInput(ref POINTER_INFO ptr)
 	{
 		if (inputDelegate != null)
 			inputDelegate(ref ptr);
@@ -141,14 +128,6 @@ public class UIScrollList : MonoBehaviour
 	public UIListItemContainer GetItem(int index)
 	{
 		return items[index];
-	}
-
-	public void ClearList(bool destroy)
-	{
-		if (destroy)
-			foreach (UIListItemContainer item in items)
-				Destroy(item.gameObject);
-		items.Clear();
 	}
 }
 
@@ -197,27 +176,19 @@ public class EZScreenPlacement : MonoBehaviour
 {
 	public enum HORIZONTAL_ALIGN
 	{
-		NONE,
-		SCREEN_LEFT,
-		SCREEN_RIGHT,
-		SCREEN_CENTER,
-		OBJECT
+		SCREEN_CENTER = 3
 	}
 
 	public enum VERTICAL_ALIGN
 	{
-		NONE,
-		SCREEN_TOP,
-		SCREEN_BOTTOM,
-		SCREEN_CENTER,
-		OBJECT
+		SCREEN_TOP = 1
 	}
 
 	[System.Serializable]
 	public class RelativeTo
 	{
-		public HORIZONTAL_ALIGN horizontal = HORIZONTAL_ALIGN.SCREEN_LEFT;
-		public VERTICAL_ALIGN vertical = VERTICAL_ALIGN.SCREEN_TOP;
+		public HORIZONTAL_ALIGN horizontal;
+		public VERTICAL_ALIGN vertical;
 	}
 
 	public Vector3 screenPos = Vector3.forward;
@@ -283,10 +254,10 @@ public abstract class EZAnimation
 	public delegate void CompletionDelegate(EZAnimation animation);
 
 	public bool running;
-	protected Interpolator interpolator;
+	Interpolator interpolator;
 	protected float duration;
-	protected float wait;
-	protected float timeElapsed;
+	float wait;
+	float timeElapsed;
 	bool started;
 	CompletionDelegate startDelegate;
 	CompletionDelegate endDelegate;
@@ -315,34 +286,24 @@ public abstract class EZAnimation
 	protected abstract void SetValue(float[] value);
 
 	/// <summary>
-	/// begin is null when the tween starts from the subject's value at the time it begins.
+	/// Sets the animation going and hands it back; begin is null when the tween starts from the subject's value at
+	/// the time it begins.
 	/// </summary>
-	protected void Tween(ANIM_MODE m, float[] beginValue, float[] destValue)
+	protected static A Start<A>(A animation, ANIM_MODE mode, float[] begin, float[] dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate endDel) where A : EZAnimation
 	{
-		mode = m;
-		begin = beginValue;
-		dest = destValue;
-	}
-
-	protected void Run(Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate endDel)
-	{
-		interpolator = interp;
-		duration = dur;
-		wait = delay;
-		startDelegate = startDel;
-		endDelegate = endDel;
-		running = true;
-		EZAnimator.instance.animations.Add(this);
-		if (wait <= 0f)
-			Step(0f);
-	}
-
-	protected virtual void Begin()
-	{
-		start = begin != null ? begin : GetValue();
-		delta = new float[start.Length];
-		for (int i = 0; i < start.Length; i++)
-			delta[i] = mode == ANIM_MODE.By ? dest[i] : dest[i] - start[i];
+		animation.mode = mode;
+		animation.begin = begin;
+		animation.dest = dest;
+		animation.interpolator = interp;
+		animation.duration = dur;
+		animation.wait = delay;
+		animation.startDelegate = startDel;
+		animation.endDelegate = endDel;
+		animation.running = true;
+		EZAnimator.instance.animations.Add(animation);
+		if (animation.wait <= 0f)
+			animation.Step(0f);
+		return animation;
 	}
 
 	protected virtual void Apply(float time)
@@ -350,14 +311,6 @@ public abstract class EZAnimation
 		float[] value = new float[start.Length];
 		for (int i = 0; i < start.Length; i++)
 			value[i] = interpolator(time, start[i], delta[i], duration);
-		SetValue(value);
-	}
-
-	protected virtual void Finish()
-	{
-		float[] value = new float[start.Length];
-		for (int i = 0; i < start.Length; i++)
-			value[i] = start[i] + delta[i];
 		SetValue(value);
 	}
 
@@ -375,7 +328,7 @@ public abstract class EZAnimation
 			if (wait > 0f)
 				return;
 			timeDelta = -wait;
-			BeginNow();
+			Begin();
 		}
 		timeElapsed += timeDelta;
 		if (timeElapsed >= duration)
@@ -384,10 +337,13 @@ public abstract class EZAnimation
 			Apply(timeElapsed);
 	}
 
-	void BeginNow()
+	void Begin()
 	{
 		started = true;
-		Begin();
+		start = begin != null ? begin : GetValue();
+		delta = new float[start.Length];
+		for (int i = 0; i < start.Length; i++)
+			delta[i] = mode == ANIM_MODE.By ? dest[i] : dest[i] - start[i];
 		if (startDelegate != null)
 			startDelegate(this);
 	}
@@ -400,8 +356,11 @@ public abstract class EZAnimation
 	public void End()
 	{
 		if (!started)
-			BeginNow();
-		Finish();
+			Begin();
+		float[] value = new float[start.Length];
+		for (int i = 0; i < start.Length; i++)
+			value[i] = start[i] + delta[i];
+		SetValue(value);
 		running = false;
 		if (endDelegate != null)
 			endDelegate(this);
@@ -423,31 +382,29 @@ public abstract class EZAnimation
 	}
 }
 
-public class AnimateScale : EZAnimation
+/// <summary>
+/// An animation of one subject.
+/// </summary>
+public abstract class EZAnimation<S> : EZAnimation where S : Object
 {
-	GameObject subject;
-
-	public static AnimateScale Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
-	{
-		AnimateScale animation = new AnimateScale();
-		animation.subject = sub;
-		animation.Tween(mode, null, Values(dest));
-		animation.Run(interp, dur, delay, startDel, del);
-		return animation;
-	}
-
-	public static AnimateScale Do(GameObject sub, ANIM_MODE mode, Vector3 begin, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
-	{
-		AnimateScale animation = new AnimateScale();
-		animation.subject = sub;
-		animation.Tween(mode, Values(begin), Values(dest));
-		animation.Run(interp, dur, delay, startDel, del);
-		return animation;
-	}
+	protected S subject;
 
 	public override object GetSubject()
 	{
 		return subject;
+	}
+}
+
+public class AnimateScale : EZAnimation<GameObject>
+{
+	public static AnimateScale Do(GameObject sub, ANIM_MODE mode, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
+	{
+		return Start(new AnimateScale { subject = sub }, mode, null, Values(dest), interp, dur, delay, startDel, del);
+	}
+
+	public static AnimateScale Do(GameObject sub, ANIM_MODE mode, Vector3 begin, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
+	{
+		return Start(new AnimateScale { subject = sub }, mode, Values(begin), Values(dest), interp, dur, delay, startDel, del);
 	}
 
 	protected override float[] GetValue()
@@ -464,24 +421,13 @@ public class AnimateScale : EZAnimation
 /// <summary>
 /// Moves the object's EZScreenPlacement.screenPos when it has one, else its local position.
 /// </summary>
-public class AnimateScreenPosition : EZAnimation
+public class AnimateScreenPosition : EZAnimation<GameObject>
 {
-	GameObject subject;
 	EZScreenPlacement placement;
 
 	public static AnimateScreenPosition Do(GameObject sub, ANIM_MODE mode, Vector3 begin, Vector3 dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
 	{
-		AnimateScreenPosition animation = new AnimateScreenPosition();
-		animation.subject = sub;
-		animation.placement = sub.GetComponent<EZScreenPlacement>();
-		animation.Tween(mode, Values(begin), Values(dest));
-		animation.Run(interp, dur, delay, startDel, del);
-		return animation;
-	}
-
-	public override object GetSubject()
-	{
-		return subject;
+		return Start(new AnimateScreenPosition { subject = sub, placement = sub.GetComponent<EZScreenPlacement>() }, mode, Values(begin), Values(dest), interp, dur, delay, startDel, del);
 	}
 
 	protected override float[] GetValue()
@@ -501,31 +447,16 @@ public class AnimateScreenPosition : EZAnimation
 /// <summary>
 /// Fades the text's alpha only; the colours given lend just their alpha.
 /// </summary>
-public class FadeTextAlpha : EZAnimation
+public class FadeTextAlpha : EZAnimation<SpriteText>
 {
-	SpriteText subject;
-
 	public static FadeTextAlpha Do(SpriteText text, ANIM_MODE mode, Color dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
 	{
-		FadeTextAlpha animation = new FadeTextAlpha();
-		animation.subject = text;
-		animation.Tween(mode, null, new float[] { dest.a });
-		animation.Run(interp, dur, delay, startDel, del);
-		return animation;
+		return Start(new FadeTextAlpha { subject = text }, mode, null, new float[] { dest.a }, interp, dur, delay, startDel, del);
 	}
 
 	public static FadeTextAlpha Do(SpriteText text, ANIM_MODE mode, Color begin, Color dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
 	{
-		FadeTextAlpha animation = new FadeTextAlpha();
-		animation.subject = text;
-		animation.Tween(mode, new float[] { begin.a }, new float[] { dest.a });
-		animation.Run(interp, dur, delay, startDel, del);
-		return animation;
-	}
-
-	public override object GetSubject()
-	{
-		return subject;
+		return Start(new FadeTextAlpha { subject = text }, mode, new float[] { begin.a }, new float[] { dest.a }, interp, dur, delay, startDel, del);
 	}
 
 	protected override float[] GetValue()
@@ -539,31 +470,16 @@ public class FadeTextAlpha : EZAnimation
 	}
 }
 
-public class FadeSprite : EZAnimation
+public class FadeSprite : EZAnimation<SpriteRoot>
 {
-	SpriteRoot subject;
-
 	public static FadeSprite Do(SpriteRoot sprite, ANIM_MODE mode, Color dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
 	{
-		FadeSprite animation = new FadeSprite();
-		animation.subject = sprite;
-		animation.Tween(mode, null, Values(dest));
-		animation.Run(interp, dur, delay, startDel, del);
-		return animation;
+		return Start(new FadeSprite { subject = sprite }, mode, null, Values(dest), interp, dur, delay, startDel, del);
 	}
 
 	public static FadeSprite Do(SpriteRoot sprite, ANIM_MODE mode, Color begin, Color dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
 	{
-		FadeSprite animation = new FadeSprite();
-		animation.subject = sprite;
-		animation.Tween(mode, Values(begin), Values(dest));
-		animation.Run(interp, dur, delay, startDel, del);
-		return animation;
-	}
-
-	public override object GetSubject()
-	{
-		return subject;
+		return Start(new FadeSprite { subject = sprite }, mode, Values(begin), Values(dest), interp, dur, delay, startDel, del);
 	}
 
 	protected override float[] GetValue()
@@ -578,30 +494,16 @@ public class FadeSprite : EZAnimation
 }
 
 /// <summary>
-/// Punches the scale out by up to magnitude and lets it settle back, ending on the scale it started from.
+/// Punches the scale out by up to magnitude and lets it settle back, ending on the scale it started from (a By
+/// tween of nothing, its steps adding the punch).
 /// </summary>
-public class PunchScale : EZAnimation
+public class PunchScale : AnimateScale
 {
-	GameObject subject;
 	Vector3 magnitude;
 
 	public static PunchScale Do(GameObject sub, Vector3 mag, float dur, float delay, CompletionDelegate startDel, CompletionDelegate del)
 	{
-		PunchScale animation = new PunchScale();
-		animation.subject = sub;
-		animation.magnitude = mag;
-		animation.Run(null, dur, delay, startDel, del);
-		return animation;
-	}
-
-	public override object GetSubject()
-	{
-		return subject;
-	}
-
-	protected override void Begin()
-	{
-		start = GetValue();
+		return Start(new PunchScale { subject = sub, magnitude = mag }, ANIM_MODE.By, null, new float[3], null, dur, delay, startDel, del);
 	}
 
 	protected override void Apply(float time)
@@ -610,49 +512,19 @@ public class PunchScale : EZAnimation
 		float punch = Mathf.Pow(2f, -10f * t) * Mathf.Sin(t * 2f * Mathf.PI / 0.3f);
 		subject.transform.localScale = ToVector3(start) + magnitude * punch;
 	}
-
-	protected override void Finish()
-	{
-		SetValue(start);
-	}
-
-	protected override float[] GetValue()
-	{
-		return Values(subject.transform.localScale);
-	}
-
-	protected override void SetValue(float[] value)
-	{
-		subject.transform.localScale = ToVector3(value);
-	}
 }
 
 /// <summary>
 /// Shakes the object's local position at random around where it started, by up to magnitude, dying down over the
-/// duration, and puts it back at the end.
+/// duration, and puts it back at the end (a By tween of nothing, its steps adding the shake).
 /// </summary>
-public class Crash : EZAnimation
+public class Crash : EZAnimation<GameObject>
 {
-	GameObject subject;
 	Vector3 magnitude;
 
 	public static Crash Do(GameObject sub, Vector3 mag, float dur)
 	{
-		Crash animation = new Crash();
-		animation.subject = sub;
-		animation.magnitude = mag;
-		animation.Run(null, dur, 0f, null, null);
-		return animation;
-	}
-
-	public override object GetSubject()
-	{
-		return subject;
-	}
-
-	protected override void Begin()
-	{
-		start = GetValue();
+		return Start(new Crash { subject = sub, magnitude = mag }, ANIM_MODE.By, null, new float[3], null, dur, 0f, null, null);
 	}
 
 	protected override void Apply(float time)
@@ -660,11 +532,6 @@ public class Crash : EZAnimation
 		float fall = 1f - time / duration;
 		Vector3 shake = new Vector3(Random.Range(-1f, 1f) * magnitude.x, Random.Range(-1f, 1f) * magnitude.y, Random.Range(-1f, 1f) * magnitude.z);
 		subject.transform.localPosition = ToVector3(start) + shake * fall;
-	}
-
-	protected override void Finish()
-	{
-		SetValue(start);
 	}
 
 	protected override float[] GetValue()

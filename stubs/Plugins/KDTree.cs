@@ -8,7 +8,6 @@ public class KDTree
 	public KDTree[] lr = new KDTree[2];
 	public Vector3 pivot;
 	public int pivotIndex;
-	public int axis;
 
 	public static KDTree MakeFromPoints(params Vector3[] points)
 	{
@@ -21,8 +20,8 @@ public class KDTree
 	static KDTree MakeFromPointsInner(int depth, int stIndex, int enIndex, Vector3[] points, int[] indices)
 	{
 		KDTree root = new KDTree();
-		root.axis = depth % 3;
-		System.Array.Sort(indices, stIndex, enIndex - stIndex + 1, Comparer<int>.Create((a, b) => points[a][root.axis].CompareTo(points[b][root.axis])));
+		int axis = depth % 3;
+		System.Array.Sort(indices, stIndex, enIndex - stIndex + 1, Comparer<int>.Create((a, b) => points[a][axis].CompareTo(points[b][axis])));
 		int splitPoint = (stIndex + enIndex) / 2;
 		root.pivotIndex = indices[splitPoint];
 		root.pivot = points[root.pivotIndex];

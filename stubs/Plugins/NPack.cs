@@ -1,7 +1,6 @@
 // Stand-in for NPack's MersenneTwister (a pseudo-random number library): the MT19937 generator of Matsumoto and
-// Nishimura, seeded as in the reference init_genrand; NextSingle(true) gives a 53-bit value in [0, 1] as a float.
-using System;
-
+// Nishimura, seeded as in the reference init_genrand; NextSingle(true), the only form called, gives a 53-bit
+// value in [0, 1] as a float.
 namespace NPack
 {
 	public class MersenneTwister
@@ -16,10 +15,6 @@ namespace NPack
 		uint[] mt = new uint[N];
 		int mti;
 
-		public MersenneTwister() : this(Environment.TickCount)
-		{
-		}
-
 		public MersenneTwister(int seed)
 		{
 			mt[0] = (uint)seed;
@@ -29,21 +24,9 @@ namespace NPack
 
 		public float NextSingle(bool includeOne)
 		{
-			if (includeOne)
-				return (float)compute53BitRandom(InverseOnePlus53BitsOf1s);
-			// Rounding to float can reach 1, which is then drawn again.
-			float f;
-			do
-				f = (float)compute53BitRandom(1.0 / 9007199254740992.0);
-			while (f >= 1f);
-			return f;
-		}
-
-		double compute53BitRandom(double scale)
-		{
 			ulong a = genrand_int32() >> 5;
 			ulong b = genrand_int32() >> 6;
-			return (a * 67108864.0 + b) * scale;
+			return (float)((a * 67108864.0 + b) * InverseOnePlus53BitsOf1s);
 		}
 
 		uint genrand_int32()

@@ -9,38 +9,21 @@ namespace UnityEngine {
 	}
 
 	public class AnimationState {
-		internal Animation owner;
 		public AnimationClip clip;
 		public string name;
 		public float speed = 1F;
-		public bool enabled;
-		float stoppedTime;
 
 		public float length { get { return clip.length; } }
-
-		public float time {
-			get {
-				owner.Refresh();
-				return owner.current == this ? (Time.time - owner.currentStart) * speed : stoppedTime;
-			}
-			set {
-				owner.Refresh();
-				if (owner.current == this) owner.currentStart = Time.time - value / speed;
-				else stoppedTime = value;
-			}
-		}
 	}
 
 	public class Animation : Behaviour {
-		public AnimationClip clip;
-		public bool playAutomatically = true;
 		readonly List<AnimationClip> clips = new List<AnimationClip>();
 		readonly List<string> clipNames = new List<string>();
 		Dictionary<string, AnimationState> states;
 		Queue<AnimationState> queued;
 		int statesFor;
-		internal AnimationState current;
-		internal float currentStart;
+		AnimationState current;
+		float currentStart;
 
 		// Playback states of the clips, made afresh for a copy made by Instantiate (nothing playing).
 		Dictionary<string, AnimationState> States {
@@ -51,7 +34,7 @@ namespace UnityEngine {
 					queued = new Queue<AnimationState>();
 					current = null;
 					for (int i = 0; i < clips.Count; i++)
-						states[clipNames[i]] = new AnimationState { owner = this, clip = clips[i], name = clipNames[i] };
+						states[clipNames[i]] = new AnimationState { clip = clips[i], name = clipNames[i] };
 				}
 				return states;
 			}
@@ -68,7 +51,7 @@ namespace UnityEngine {
 		public void AddClip(AnimationClip clip, string newName) {
 			clips.Add(clip);
 			clipNames.Add(newName);
-			States[newName] = new AnimationState { owner = this, clip = clip, name = newName };
+			States[newName] = new AnimationState { clip = clip, name = newName };
 		}
 
 		public AnimationClip GetClip(string name) {
@@ -77,21 +60,12 @@ namespace UnityEngine {
 		}
 
 		// Moves playback on to Time.time: finished clips end and queued ones start where they ended.
-		internal void Refresh() {
+		void Refresh() {
 			if (States.Count == 0) return;
 			while (current != null && current.speed > 0F && Time.time >= currentStart + current.length / current.speed) {
 				float end = currentStart + current.length / current.speed;
-				current.enabled = false;
 				current = queued.Count > 0 ? queued.Dequeue() : null;
-				if (current != null) current.enabled = true;
 				currentStart = end;
-			}
-		}
-
-		public bool isPlaying {
-			get {
-				Refresh();
-				return current != null;
 			}
 		}
 
@@ -100,15 +74,12 @@ namespace UnityEngine {
 			return current != null && current.name == name;
 		}
 
-		public bool Play() { return clip != null && Play(clip.name); }
-
 		public bool Play(string animation) {
 			AnimationState state = this[animation];
 			if (state == null) return false;
 			Stop();
 			current = state;
 			currentStart = Time.time;
-			state.enabled = true;
 			return true;
 		}
 
@@ -124,14 +95,8 @@ namespace UnityEngine {
 
 		public void Stop() {
 			Refresh();
-			if (current != null) current.enabled = false;
 			current = null;
 			queued.Clear();
-		}
-
-		public void Stop(string name) {
-			Refresh();
-			if (current != null && current.name == name) Stop();
 		}
 	}
 }

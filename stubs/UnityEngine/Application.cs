@@ -4,7 +4,6 @@ namespace UnityEngine {
 		public static RuntimePlatform platform { get; set; }
 		public static bool isEditor { get; set; }
 		public static SystemLanguage systemLanguage { get; set; }
-		public static bool isPlaying { get { return true; } }
 
 		internal static void Reset() {
 			platform = RuntimePlatform.WindowsPlayer;

@@ -1,33 +1,24 @@
-// Stand-in for Unity's coroutine types: the yield instructions a coroutine returns and the Coroutine handle, run by Engine.
+// Stand-in for Unity's coroutine types: the WaitForSeconds a coroutine returns and the Coroutine handle, run by Engine.
 using System.Collections;
 
 namespace UnityEngine {
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction {
+	public sealed class WaitForSeconds {
 		internal readonly float seconds;
 
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-	public sealed class Coroutine : YieldInstruction {
+	public sealed class Coroutine {
 		internal readonly MonoBehaviour owner;
 		internal readonly IEnumerator routine;
-		internal readonly string methodName;
 		internal int lastStep;
 		internal double resumeAt;
 		internal Coroutine waitingFor;
-		internal bool atEndOfFrame;
 		internal bool done;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName) {
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine) {
 			this.owner = owner;
 			this.routine = routine;
-			this.methodName = methodName;
 		}
 	}
 }

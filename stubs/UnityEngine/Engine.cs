@@ -10,7 +10,7 @@ using System.Reflection;
 namespace UnityEngine {
 	public static class Engine {
 		public static float DeltaTime = 1F / 60F;
-		public static float FixedDeltaTime = 0.02F;
+		const float FixedDeltaTime = 0.02F;
 		public static readonly List<string> Log = new List<string>();
 		public static readonly List<(Vector3 start, Vector3 dir, Color color)> Rays = new List<(Vector3 start, Vector3 dir, Color color)>();
 
@@ -57,7 +57,6 @@ namespace UnityEngine {
 			Log.Clear();
 			Rays.Clear();
 			DeltaTime = 1F / 60F;
-			FixedDeltaTime = 0.02F;
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.Bind(prefsFile);
@@ -94,17 +93,15 @@ namespace UnityEngine {
 			foreach (Invocation invocation in invokes.ToArray())
 				while (invokes.Contains(invocation) && invocation.due <= Time.now) {
 					if (invocation.repeat < 0F) invokes.Remove(invocation);
-					Call(invocation.owner, invocation.method, null);
+					Call(invocation.owner, invocation.method);
 					if (invocation.repeat <= 0F) break;
 					invocation.due += invocation.repeat;
 				}
 			foreach (Coroutine c in coroutines.ToArray())
-				if (coroutines.Contains(c) && !c.atEndOfFrame && c.lastStep < Time.frames
+				if (coroutines.Contains(c) && c.lastStep < Time.frames
 					&& (c.waitingFor != null ? c.waitingFor.done : Time.now >= c.resumeAt)) Step(c);
 			Broadcast("LateUpdate");
 			Broadcast("OnGUI");
-			foreach (Coroutine c in coroutines.ToArray())
-				if (coroutines.Contains(c) && c.atEndOfFrame) Step(c);
 			foreach (KeyValuePair<Object, double> entry in destroyQueue.ToArray())
 				if (entry.Value <= Time.now + 1e-9) {
 					destroyQueue.Remove(entry);
@@ -168,17 +165,17 @@ namespace UnityEngine {
 			MethodInfo[] found = FindMethod(target.GetType(), message);
 			if (found[0] == null && found[1] == null) return false;
 			object result = Invoke(target, found, value);
-			if (result is IEnumerator && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, (IEnumerator)result, null);
+			if (result is IEnumerator && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, (IEnumerator)result);
 			return true;
 		}
 
-		internal static object Call(MonoBehaviour target, string methodName, object value) {
+		static void Call(MonoBehaviour target, string methodName) {
 			MethodInfo[] found = FindMethod(target.GetType(), methodName);
 			if (found[0] == null && found[1] == null) {
 				Debug.LogError("Trying to Invoke method: " + target.GetType().Name + "." + methodName + " couldn't be called.");
-				return null;
+				return;
 			}
-			return Invoke(target, found, value);
+			Invoke(target, found, null);
 		}
 
 		static object Invoke(object target, MethodInfo[] found, object value) {
@@ -191,13 +188,13 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName) {
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine) {
 			if (routine == null) return null;
 			if (!owner.owner.activeInHierarchy) {
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine(owner, routine, methodName);
+			Coroutine c = new Coroutine(owner, routine);
 			coroutines.Add(c);
 			Step(c);
 			return c;
@@ -207,7 +204,6 @@ namespace UnityEngine {
 			c.lastStep = Time.frames;
 			c.resumeAt = 0;
 			c.waitingFor = null;
-			c.atEndOfFrame = false;
 			bool more;
 			try {
 				more = c.routine.MoveNext();
@@ -224,9 +220,8 @@ namespace UnityEngine {
 			}
 			object yielded = c.routine.Current;
 			if (yielded is WaitForSeconds) c.resumeAt = Time.now + ((WaitForSeconds)yielded).seconds;
-			else if (yielded is WaitForEndOfFrame) c.atEndOfFrame = true;
 			else if (yielded is Coroutine) c.waitingFor = (Coroutine)yielded;
-			else if (yielded is IEnumerator) c.waitingFor = StartCoroutine(c.owner, (IEnumerator)yielded, null);
+			else if (yielded is IEnumerator) c.waitingFor = StartCoroutine(c.owner, (IEnumerator)yielded);
 		}
 	}
 }

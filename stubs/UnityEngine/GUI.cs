@@ -6,12 +6,10 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public class GUIStyleState {
 		public Texture2D background;
-		public Color textColor = Color.black;
 	}
 
 	public class GUIStyle {
 		public GUIStyleState normal = new GUIStyleState();
-		public int fontSize;
 	}
 
 	public sealed class GUILayoutOption {
@@ -20,7 +18,6 @@ namespace UnityEngine {
 	public static class GUI {
 		public static Color color = Color.white;
 		public static Color contentColor = Color.white;
-		public static Color backgroundColor = Color.white;
 
 		// Text of every box, label and button drawn so far.
 		public static readonly List<string> Drawn = new List<string>();
@@ -34,7 +31,6 @@ namespace UnityEngine {
 			clicks.Clear();
 			color = Color.white;
 			contentColor = Color.white;
-			backgroundColor = Color.white;
 		}
 
 		internal static bool Clicked(string label) {
@@ -42,9 +38,7 @@ namespace UnityEngine {
 			return clicks.Remove(label);
 		}
 
-		public static void Box(Rect position, string text) { Drawn.Add(text); }
 		public static void Box(Rect position, string text, GUIStyle style) { Drawn.Add(text); }
-		public static void Label(Rect position, string text) { Drawn.Add(text); }
 		public static bool Button(Rect position, string text) { return Clicked(text); }
 	}
 
@@ -73,6 +67,5 @@ namespace UnityEngine {
 		}
 
 		public static void Label(string text, params GUILayoutOption[] options) { GUI.Drawn.Add(text); }
-		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Clicked(text); }
 	}
 }

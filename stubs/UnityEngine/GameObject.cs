@@ -53,9 +53,6 @@ namespace UnityEngine {
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		public Component GetComponent(Type type) {
 			foreach (Component component in components)
@@ -85,8 +82,6 @@ namespace UnityEngine {
 
 		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
 
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive) {
 			List<T> found = new List<T>();
 			CollectInChildren(this, includeInactive, found);
@@ -104,8 +99,7 @@ namespace UnityEngine {
 
 		public Component AddComponent(Type componentType) {
 			foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type needed in new Type[] { require.m_Type0, require.m_Type1 })
-					if (needed != null && GetComponent(needed) == null) AddComponent(needed);
+				if (GetComponent(require.m_Type0) == null) AddComponent(require.m_Type0);
 			Component component = Attach(componentType);
 			if (!isAsset && activeInHierarchy) Engine.Awake(component);
 			return component;
@@ -133,16 +127,12 @@ namespace UnityEngine {
 			return t.parentTransform != null && MatchesPath(t.parentTransform, path, index - 1, fromRoot);
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options) {
+		public void SendMessage(string methodName, object value) {
 			bool received = false;
 			if (activeInHierarchy)
 				foreach (Component component in components.ToArray())
 					if (component is MonoBehaviour && Engine.Send(component, methodName, value)) received = true;
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 

@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine {
 	static class Cloner {
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation) {
+		internal static Object Clone(Object original) {
 			if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject sourceRoot = original is Component ? ((Component)original).owner : original as GameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
@@ -22,8 +22,8 @@ namespace UnityEngine {
 			GameObject rootCopy = CopyTree(sourceRoot, null, map);
 			Engine.buildingAsset = building;
 			rootCopy.name = sourceRoot.name + "(Clone)";
-			rootCopy.transform.localPosition = position ?? sourceRoot.transform.position;
-			rootCopy.transform.localRotation = rotation ?? sourceRoot.transform.rotation;
+			rootCopy.transform.localPosition = sourceRoot.transform.position;
+			rootCopy.transform.localRotation = sourceRoot.transform.rotation;
 			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
 			Engine.AwakeTree(rootCopy);

@@ -2,7 +2,6 @@
 // Unity's built-in layers plus the project's user layers from <app folder>/Resources/Layers.txt
 // (lines "N Name"), read once on first use.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine {
@@ -11,7 +10,7 @@ namespace UnityEngine {
 
 		static string[] s_Names;
 
-		public int value { get { return m_Mask; } set { m_Mask = value; } }
+		public int value { get { return m_Mask; } }
 
 		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 
@@ -44,11 +43,6 @@ namespace UnityEngine {
 				}
 				return s_Names;
 			}
-		}
-
-		public static string LayerToName(int layer) {
-			if (layer < 0 || layer >= 32) return "";
-			return Names[layer] ?? "";
 		}
 
 		public static int NameToLayer(string layerName) {

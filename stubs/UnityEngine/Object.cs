@@ -45,11 +45,7 @@ namespace UnityEngine {
 
 		public override string ToString() { return destroyed ? "null" : name + " (" + GetType().FullName + ")"; }
 
-		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			return Cloner.Clone(original, position, rotation);
-		}
+		public static Object Instantiate(Object original) { return Cloner.Clone(original); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0F); }
 
@@ -73,8 +69,6 @@ namespace UnityEngine {
 			Object[] found = FindObjectsOfType(type);
 			return found.Length > 0 ? found[0] : null;
 		}
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
 		public static Object[] FindObjectsOfType(Type type) {
 			List<Object> found = new List<Object>();

@@ -1,12 +1,10 @@
 // Stand-in for Unity's physics components (no simulation runs): colliders that keep their shape and
-// report world-space bounds, a Rigidbody that keeps its state and applies AddForce to its velocity, and
-// Physics.IgnoreCollision recorded per pair so it can be read back with GetIgnoreCollision.
+// report world-space bounds, a Rigidbody that keeps its state, and Physics.IgnoreCollision recorded per
+// pair so it can be read back with GetIgnoreCollision.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-
 	public class Collider : Component {
 		public bool enabled = true;
 		public bool isTrigger;
@@ -27,17 +25,6 @@ namespace UnityEngine {
 				return new Bounds(t.TransformPoint(LocalCenter), world * 2F);
 			}
 		}
-
-		// The nearest Rigidbody on this object or above it.
-		public Rigidbody attachedRigidbody {
-			get {
-				for (Transform t = transform; t != null; t = t.parent) {
-					Rigidbody body = t.GetComponent<Rigidbody>();
-					if (body != null) return body;
-				}
-				return null;
-			}
-		}
 	}
 
 	public class BoxCollider : Collider {
@@ -48,34 +35,8 @@ namespace UnityEngine {
 		internal override Vector3 LocalSize { get { return size; } }
 	}
 
-	public class SphereCollider : Collider {
-		public Vector3 center;
-		public float radius = 0.5F;
-
-		internal override Vector3 LocalCenter { get { return center; } }
-		internal override Vector3 LocalSize { get { return Vector3.one * (radius * 2F); } }
-	}
-
-	public class CapsuleCollider : Collider {
-		public Vector3 center;
-		public float radius = 0.5F;
-		public float height = 2F;
-		public int direction = 1;
-
-		internal override Vector3 LocalCenter { get { return center; } }
-
-		internal override Vector3 LocalSize {
-			get {
-				Vector3 size = Vector3.one * (radius * 2F);
-				size[direction] = Mathf.Max(height, radius * 2F);
-				return size;
-			}
-		}
-	}
-
 	public class MeshCollider : Collider {
 		public Mesh sharedMesh;
-		public bool convex;
 
 		internal override Vector3 LocalCenter { get { return sharedMesh != null ? sharedMesh.bounds.center : Vector3.zero; } }
 		internal override Vector3 LocalSize { get { return sharedMesh != null ? sharedMesh.bounds.size : Vector3.zero; } }
@@ -85,47 +46,23 @@ namespace UnityEngine {
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool isKinematic;
-		public float mass = 1F;
-		public bool useGravity = true;
-		public float drag;
-		public float angularDrag = 0.05F;
-		public Vector3 centerOfMass;
 		bool sleeping;
 
 		public bool IsSleeping() { return sleeping; }
 		public void Sleep() { sleeping = true; }
-		public void WakeUp() { sleeping = false; }
-
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-
-		// The velocity change one physics step of this force gives.
-		public void AddForce(Vector3 force, ForceMode mode) {
-			switch (mode) {
-				case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				case ForceMode.VelocityChange: velocity += force; break;
-			}
-			sleeping = false;
-		}
 	}
 
 	public static class Physics {
 		static readonly HashSet<KeyValuePair<int, int>> ignored = new HashSet<KeyValuePair<int, int>>();
 
-		public static Vector3 gravity = new Vector3(0F, -9.81F, 0F);
-
 		internal static void Reset() {
 			ignored.Clear();
-			gravity = new Vector3(0F, -9.81F, 0F);
 		}
 
 		static KeyValuePair<int, int> Pair(Collider a, Collider b) {
 			int x = a.GetInstanceID(), y = b.GetInstanceID();
 			return x < y ? new KeyValuePair<int, int>(x, y) : new KeyValuePair<int, int>(y, x);
 		}
-
-		public static void IgnoreCollision(Collider collider1, Collider collider2) { IgnoreCollision(collider1, collider2, true); }
 
 		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore) {
 			if (ignore) ignored.Add(Pair(collider1, collider2));

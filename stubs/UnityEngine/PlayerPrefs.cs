@@ -1,7 +1,6 @@
-// Stand-in for Unity's UnityEngine.PlayerPrefs: int, float and string settings kept in memory and written on Save() to the
+// Stand-in for Unity's UnityEngine.PlayerPrefs: int and string settings kept in memory and written on Save() to the
 // file the host bound (Engine.Reset), as one JSON object.
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Text.Json;
@@ -19,19 +18,15 @@ namespace UnityEngine {
 				foreach (JsonProperty property in document.RootElement.EnumerateObject()) {
 					JsonElement value = property.Value;
 					if (value.ValueKind == JsonValueKind.String) values[property.Name] = value.GetString();
-					else if (value.GetRawText().IndexOfAny(new char[] { '.', 'e', 'E' }) >= 0) values[property.Name] = value.GetSingle();
 					else values[property.Name] = value.GetInt32();
 				}
 		}
 
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-		public static float GetFloat(string key) { return GetFloat(key, 0F); }
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 
@@ -41,8 +36,6 @@ namespace UnityEngine {
 		}
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
-		public static void DeleteAll() { values.Clear(); }
 
 		public static void Save() {
 			using (MemoryStream stream = new MemoryStream()) {
@@ -51,8 +44,7 @@ namespace UnityEngine {
 					foreach (KeyValuePair<string, object> entry in values) {
 						writer.WritePropertyName(entry.Key);
 						if (entry.Value is string) writer.WriteStringValue((string)entry.Value);
-						else if (entry.Value is int) writer.WriteNumberValue((int)entry.Value);
-						else writer.WriteRawValue(((float)entry.Value).ToString("0.0########", CultureInfo.InvariantCulture));
+						else writer.WriteNumberValue((int)entry.Value);
 					}
 					writer.WriteEndObject();
 				}

@@ -7,9 +7,7 @@ namespace UnityEngine {
 
 		public static int GetQualityLevel() { return level; }
 
-		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
-
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) {
+		public static void SetQualityLevel(int index) {
 			if (index >= 0 && index < names.Length) level = index;
 		}
 

@@ -48,7 +48,6 @@ namespace UnityEngine {
 				}
 				return new Vector3(Wrap(ax), Wrap(ay), Wrap(az));
 			}
-			set { this = Euler(value); }
 		}
 
 		static float Wrap(double radians) {
@@ -76,8 +75,6 @@ namespace UnityEngine {
 			float dot = Dot(a, b);
 			return Mathf.Acos(Mathf.Min(Mathf.Abs(dot), 1F)) * 2F * Mathf.Rad2Deg;
 		}
-
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards) {
 			Vector3 f = forward.normalized;
@@ -125,39 +122,6 @@ namespace UnityEngine {
 			return AngleAxis(angle, axis);
 		}
 
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
-
-		static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t) {
-			float cos = Dot(a, b);
-			if (cos < 0F) {
-				cos = -cos;
-				b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-			}
-			float ka, kb;
-			if (cos > 0.9999F) {
-				ka = 1F - t;
-				kb = t;
-			} else {
-				double angle = Math.Acos(cos);
-				double sin = Math.Sin(angle);
-				ka = (float)(Math.Sin((1 - t) * angle) / sin);
-				kb = (float)(Math.Sin(t * angle) / sin);
-			}
-			return Normalize(new Quaternion(a.x * ka + b.x * kb, a.y * ka + b.y * kb, a.z * ka + b.z * kb, a.w * ka + b.w * kb));
-		}
-
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) {
-			t = Mathf.Clamp01(t);
-			if (Dot(a, b) < 0F) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-		}
-
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta) {
-			float angle = Angle(from, to);
-			if (angle == 0F) return to;
-			return SlerpUnclamped(from, to, Mathf.Min(1F, maxDegreesDelta / angle));
-		}
-
 		public static Quaternion operator *(Quaternion lhs, Quaternion rhs) {
 			return new Quaternion(
 				lhs.w * rhs.x + lhs.x * rhs.w + lhs.y * rhs.z - lhs.z * rhs.y,
@@ -176,9 +140,6 @@ namespace UnityEngine {
 				(xy + wz) * point.x + (1F - (xx + zz)) * point.y + (yz - wx) * point.z,
 				(xz - wy) * point.x + (yz + wx) * point.y + (1F - (xx + yy)) * point.z);
 		}
-
-		public static bool operator ==(Quaternion lhs, Quaternion rhs) { return Dot(lhs, rhs) > 0.999999f; }
-		public static bool operator !=(Quaternion lhs, Quaternion rhs) { return !(lhs == rhs); }
 
 		public override bool Equals(object other) {
 			if (!(other is Quaternion)) return false;

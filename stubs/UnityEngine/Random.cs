@@ -22,23 +22,5 @@ namespace UnityEngine {
 			if (min > max) return min - s_Random.Next(0, min - max);
 			return min;
 		}
-
-		public static Vector3 insideUnitSphere {
-			get {
-				while (true) {
-					Vector3 v = new Vector3(Range(-1F, 1F), Range(-1F, 1F), Range(-1F, 1F));
-					if (v.sqrMagnitude <= 1F) return v;
-				}
-			}
-		}
-
-		public static Vector2 insideUnitCircle {
-			get {
-				while (true) {
-					Vector2 v = new Vector2(Range(-1F, 1F), Range(-1F, 1F));
-					if (v.sqrMagnitude <= 1F) return v;
-				}
-			}
-		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Rect: a 2D rectangle (x, y, width, height) with its edges and Contains.
+// Stand-in for Unity's UnityEngine.Rect: a 2D rectangle (x, y, width, height).
 using System.Globalization;
 
 namespace UnityEngine {
@@ -14,17 +14,6 @@ namespace UnityEngine {
 			this.width = width;
 			this.height = height;
 		}
-
-		public float xMin { get { return x; } }
-		public float xMax { get { return x + width; } }
-		public float yMin { get { return y; } }
-		public float yMax { get { return y + height; } }
-
-		public bool Contains(Vector2 point) {
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
-		public bool Contains(Vector3 point) { return Contains((Vector2)point); }
 
 		public override string ToString() {
 			return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);

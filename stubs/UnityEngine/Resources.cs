@@ -21,12 +21,5 @@ namespace UnityEngine {
 			cache[path] = prefab;
 			return prefab;
 		}
-
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-
-		public static Object Load(string path, Type systemTypeInstance) {
-			Object loaded = Load(path);
-			return systemTypeInstance.IsInstanceOfType(loaded) ? loaded : null;
-		}
 	}
 }

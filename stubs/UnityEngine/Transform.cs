@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Transform: local position/rotation/scale in a parent hierarchy, the world pose
 // computed from it (reparenting keeps the world pose), directions, Translate/Rotate/LookAt and child lookup.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -25,8 +24,8 @@ namespace UnityEngine {
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
+		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } }
 
 		public Vector3 lossyScale {
 			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
@@ -37,8 +36,6 @@ namespace UnityEngine {
 		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
-
-		public void SetParent(Transform parent) { SetParent(parent, true); }
 
 		public void SetParent(Transform parent, bool worldPositionStays) {
 			Vector3 worldPosition = position;
@@ -58,8 +55,6 @@ namespace UnityEngine {
 		}
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		public Transform Find(string name) {
 			Transform current = this;
@@ -74,10 +69,6 @@ namespace UnityEngine {
 			for (Transform t = this; t != null; t = t.parentTransform)
 				if (t == parent) return true;
 			return false;
-		}
-
-		public void DetachChildren() {
-			foreach (Transform child in children.ToArray()) child.parent = null;
 		}
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
@@ -104,24 +95,14 @@ namespace UnityEngine {
 			if (direction != Vector3.zero) rotation = Quaternion.LookRotation(direction, Vector3.up);
 		}
 
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
+		public void Translate(Vector3 translation) { position += TransformDirection(translation); }
 
-		public void Translate(Vector3 translation, Space relativeTo) {
-			position += relativeTo == Space.World ? translation : TransformDirection(translation);
-		}
+		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-
-		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-
-		public void Rotate(Vector3 eulerAngles, Space relativeTo) {
-			Quaternion turn = Quaternion.Euler(eulerAngles);
+		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) {
+			Quaternion turn = Quaternion.Euler(xAngle, yAngle, zAngle);
 			if (relativeTo == Space.Self) localRotation = localRotation * turn;
 			else rotation = turn * rotation;
 		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
 	}
 }
