@@ -1,6 +1,7 @@
 // Stand-in for Unity's legacy Animation component: named clips, Play/PlayQueued/Stop. Nothing is animated;
 // playback is timed against Time.time, so a clip stops being played length / speed seconds after it
 // started and the next queued clip then takes over.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -17,24 +18,20 @@ namespace UnityEngine {
 	}
 
 	public class Animation : Behaviour {
-		readonly List<AnimationClip> clips = new List<AnimationClip>();
-		readonly List<string> clipNames = new List<string>();
-		Dictionary<string, AnimationState> states;
-		Queue<AnimationState> queued;
-		int statesFor;
-		AnimationState current;
-		float currentStart;
+		readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
+		[NonSerialized] Dictionary<string, AnimationState> states;
+		[NonSerialized] Queue<AnimationState> queued;
+		[NonSerialized] AnimationState current;
+		[NonSerialized] float currentStart;
 
-		// Playback states of the clips, made afresh for a copy made by Instantiate (nothing playing).
+		// Playback states of the clips, made on first use (so a copy made by Instantiate starts with nothing playing).
 		Dictionary<string, AnimationState> States {
 			get {
-				if (states == null || statesFor != GetInstanceID()) {
-					statesFor = GetInstanceID();
+				if (states == null) {
 					states = new Dictionary<string, AnimationState>();
 					queued = new Queue<AnimationState>();
-					current = null;
-					for (int i = 0; i < clips.Count; i++)
-						states[clipNames[i]] = new AnimationState { clip = clips[i], name = clipNames[i] };
+					foreach (KeyValuePair<string, AnimationClip> clip in clips)
+						states[clip.Key] = new AnimationState { clip = clip.Value, name = clip.Key };
 				}
 				return states;
 			}
@@ -49,8 +46,7 @@ namespace UnityEngine {
 		}
 
 		public void AddClip(AnimationClip clip, string newName) {
-			clips.Add(clip);
-			clipNames.Add(newName);
+			clips[newName] = clip;
 			States[newName] = new AnimationState { clip = clip, name = newName };
 		}
 

@@ -20,7 +20,6 @@ namespace UnityEngine {
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
-		internal static bool buildingAsset;
 
 		internal class Invocation {
 			internal readonly MonoBehaviour owner;
@@ -37,9 +36,8 @@ namespace UnityEngine {
 		}
 
 		public static void Reset() {
-			string file = Path.Combine(Path.GetTempPath(), "playerprefs-" + Environment.ProcessId + ".json");
-			File.Delete(file);
-			Reset(file);
+			File.Delete(PlayerPrefs.defaultFile);
+			Reset(PlayerPrefs.defaultFile);
 		}
 
 		public static void Reset(string prefsFile) {
@@ -145,17 +143,18 @@ namespace UnityEngine {
 		}
 
 		// Messages: found by name at any access level, the most-derived declaration winning; a one-parameter form takes the value.
-		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo[]> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo[]>();
+		// The forms without and with the parameter, or null when the type has neither.
+		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 
 		static MethodInfo[] FindMethod(Type type, string name) {
-			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
 			MethodInfo[] found;
-			if (methods.TryGetValue(key, out found)) return found;
+			if (methods.TryGetValue((type, name), out found)) return found;
 			found = new MethodInfo[2];
 			for (Type t = type; t != null && t != typeof(Object) && found[0] == null && found[1] == null; t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 					if (m.Name == name && m.GetParameters().Length < 2) found[m.GetParameters().Length] = m;
-			methods[key] = found;
+			if (found[0] == null && found[1] == null) found = null;
+			methods[(type, name)] = found;
 			return found;
 		}
 
@@ -163,7 +162,7 @@ namespace UnityEngine {
 
 		internal static bool Send(object target, string message, object value) {
 			MethodInfo[] found = FindMethod(target.GetType(), message);
-			if (found[0] == null && found[1] == null) return false;
+			if (found == null) return false;
 			object result = Invoke(target, found, value);
 			if (result is IEnumerator && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, (IEnumerator)result);
 			return true;
@@ -171,7 +170,7 @@ namespace UnityEngine {
 
 		static void Call(MonoBehaviour target, string methodName) {
 			MethodInfo[] found = FindMethod(target.GetType(), methodName);
-			if (found[0] == null && found[1] == null) {
+			if (found == null) {
 				Debug.LogError("Trying to Invoke method: " + target.GetType().Name + "." + methodName + " couldn't be called.");
 				return;
 			}

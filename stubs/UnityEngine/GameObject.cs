@@ -15,9 +15,12 @@ namespace UnityEngine {
 
 		public GameObject() : this("New Game Object") { }
 
-		public GameObject(string name) {
+		public GameObject(string name) : this(name, false) { }
+
+		// An asset (a loaded prefab) is kept out of the scene and its components never wake.
+		internal GameObject(string name, bool isAsset) {
 			this.name = name;
-			isAsset = Engine.buildingAsset;
+			this.isAsset = isAsset;
 			if (!isAsset) Engine.scene.Add(this);
 			ownTransform = new Transform();
 			ownTransform.owner = this;

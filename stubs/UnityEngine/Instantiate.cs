@@ -9,23 +9,14 @@ namespace UnityEngine {
 	static class Cloner {
 		internal static Object Clone(Object original) {
 			if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject sourceRoot = original is Component ? ((Component)original).owner : original as GameObject;
+			GameObject sourceRoot = original is Component ? ((Component)original).owner : (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-			if (sourceRoot == null) {
-				Object copy = original.CloneBare();
-				CopyFields(original, copy, map);
-				if (copy is ScriptableObject) Engine.scriptableObjects.Add((ScriptableObject)copy);
-				return copy;
-			}
-			bool building = Engine.buildingAsset;
-			Engine.buildingAsset = false;
 			GameObject rootCopy = CopyTree(sourceRoot, null, map);
-			Engine.buildingAsset = building;
 			rootCopy.name = sourceRoot.name + "(Clone)";
 			rootCopy.transform.localPosition = sourceRoot.transform.position;
 			rootCopy.transform.localRotation = sourceRoot.transform.rotation;
 			foreach (KeyValuePair<Object, Object> pair in map)
-				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
+				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields((Component)pair.Key, (Component)pair.Value, map);
 			Engine.AwakeTree(rootCopy);
 			return map[original];
 		}
@@ -47,11 +38,12 @@ namespace UnityEngine {
 			return copy;
 		}
 
-		static void CopyFields(Object source, Object copy, Dictionary<Object, Object> map) {
-			for (Type t = source.GetType(); t != typeof(Component) && t != typeof(Object); t = t.BaseType)
+		// Every field of the component's own types, but none marked [NonSerialized] (Unity does not copy those).
+		static void CopyFields(Component source, Component copy, Dictionary<Object, Object> map) {
+			for (Type t = source.GetType(); t != typeof(Component); t = t.BaseType)
 				if (t != typeof(MonoBehaviour))
 					foreach (FieldInfo field in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-						field.SetValue(copy, CopyValue(field.GetValue(source), map));
+						if (!field.IsNotSerialized) field.SetValue(copy, CopyValue(field.GetValue(source), map));
 		}
 
 		static object CopyValue(object value, Dictionary<Object, Object> map) {

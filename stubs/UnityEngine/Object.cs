@@ -6,7 +6,7 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public class Object {
 		static int nextInstanceId;
-		int instanceId = ++nextInstanceId;
+		readonly int instanceId = ++nextInstanceId;
 		string objectName = "";
 		internal bool destroyed;
 
@@ -83,13 +83,6 @@ namespace UnityEngine {
 			Object[] result = (Object[])Array.CreateInstance(type, found.Count);
 			found.CopyTo(result);
 			return result;
-		}
-
-		internal Object CloneBare() {
-			Object copy = (Object)MemberwiseClone();
-			copy.instanceId = ++nextInstanceId;
-			copy.objectName = objectName + "(Clone)";
-			return copy;
 		}
 	}
 }

@@ -8,7 +8,8 @@ using System.Text.Json;
 namespace UnityEngine {
 	public sealed class PlayerPrefs {
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		static string file = Path.Combine(Path.GetTempPath(), "playerprefs-" + System.Environment.ProcessId + ".json");
+		internal static readonly string defaultFile = Path.Combine(Path.GetTempPath(), "playerprefs-" + System.Environment.ProcessId + ".json");
+		static string file = defaultFile;
 
 		internal static void Bind(string path) {
 			file = path;

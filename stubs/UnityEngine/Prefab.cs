@@ -14,13 +14,7 @@ namespace UnityEngine {
 			JsonDocumentOptions options = new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true };
 			using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(file), options)) {
 				List<KeyValuePair<Component, JsonElement>> fields = new List<KeyValuePair<Component, JsonElement>>();
-				Engine.buildingAsset = true;
-				GameObject root;
-				try {
-					root = Build(document.RootElement, null, fields);
-				} finally {
-					Engine.buildingAsset = false;
-				}
+				GameObject root = Build(document.RootElement, null, fields);
 				foreach (KeyValuePair<Component, JsonElement> entry in fields) SetMembers(entry.Key, entry.Value, root);
 				return root;
 			}
@@ -28,7 +22,7 @@ namespace UnityEngine {
 
 		static GameObject Build(JsonElement data, Transform parent, List<KeyValuePair<Component, JsonElement>> fields) {
 			JsonElement value;
-			GameObject go = new GameObject(data.TryGetProperty("name", out value) ? value.GetString() : "GameObject");
+			GameObject go = new GameObject(data.TryGetProperty("name", out value) ? value.GetString() : "GameObject", true);
 			if (parent != null) go.transform.SetParent(parent, false);
 			if (data.TryGetProperty("active", out value)) go.activeFlag = value.GetBoolean();
 			if (data.TryGetProperty("layer", out value)) go.layer = value.GetInt32();

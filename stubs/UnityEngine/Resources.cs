@@ -13,11 +13,7 @@ namespace UnityEngine {
 			if (cache.TryGetValue(path, out prefab)) return prefab;
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
 			if (File.Exists(file)) prefab = Prefab.Load(file);
-			else {
-				Engine.buildingAsset = true;
-				prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-				Engine.buildingAsset = false;
-			}
+			else prefab = new GameObject(path.Substring(path.LastIndexOf('/') + 1), true);
 			cache[path] = prefab;
 			return prefab;
 		}

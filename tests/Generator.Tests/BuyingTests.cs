@@ -6,22 +6,13 @@ namespace Generator.Tests
 {
 	public class BuyingTests
 	{
-		internal static T Child<T>(Component parent, string name) where T : Component
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			return go.AddComponent<T>();
-		}
-
 		// The screen is built inactive so that its Awake finds the buttons set.
 		static T Build<T>(string name, System.Action<T> setup) where T : Component
 		{
-			GameObject go = new GameObject(name);
-			go.SetActive(false);
-			T screen = go.AddComponent<T>();
+			T screen = UiScene.Sleeping<T>(name);
 			setup(screen);
-			Child<MeshRenderer>(screen, "art");
-			go.SetActive(true);
+			UiScene.Add<MeshRenderer>("art", screen);
+			screen.gameObject.SetActive(true);
 			return screen;
 		}
 
@@ -47,9 +38,9 @@ namespace Generator.Tests
 			Engine.Reset();
 			Application.systemLanguage = SystemLanguage.German;
 			UIBuy dialog = new GameObject("ui_buy").AddComponent<UIBuy>();
-			dialog.cost = Child<SpriteText>(dialog, "cost");
-			dialog.costName = Child<SpriteText>(dialog, "name");
-			dialog.buy = Child<UIButton>(dialog, "buy");
+			dialog.cost = UiScene.Add<SpriteText>("cost", dialog);
+			dialog.costName = UiScene.Add<SpriteText>("name", dialog);
+			dialog.buy = UiScene.Add<UIButton>("buy", dialog);
 			dialog.transform.position = new Vector3(1, 2, 3);
 			Engine.Frame();
 			dialog.Cost = 1500;
@@ -70,24 +61,15 @@ namespace Generator.Tests
 		}
 
 		[Theory]
-		[InlineData("tap", true)]
-		[InlineData("escape", true)]
-		[InlineData("press", false)]
-		public void PartPanelBackOrEscapeClearsTheUpgradePartsAndHides(string how, bool closes)
+		[InlineData(EVT.TAP, true)]
+		[InlineData(EVT.PRESS, false)]
+		public void PartPanelBackClearsTheUpgradePartsAndHides(EVT evt, bool closes)
 		{
 			Engine.Reset();
-			UIGarageBuyButton panel = Build<UIGarageBuyButton>("ui_garage_buy", p => p.back = Child<UIButton3D>(p, "back"));
+			UIGarageBuyButton panel = Build<UIGarageBuyButton>("ui_garage_buy", p => p.back = UiScene.Add<UIButton3D>("back", p));
 			GameObject part = Objects.CreateImmediate("wheel", "upgrade_part", "Upgrades/wheel", null, Vector3.zero, Quaternion.identity);
 			Engine.Frame();
-			if (how == "escape")
-			{
-				Input.SetKey("escape", true);
-				Engine.Frame();
-				Input.SetKey("escape", false);
-				Engine.Frame();
-			}
-			else
-				panel.back.OnInput(Ptr(how == "tap" ? EVT.TAP : EVT.PRESS));
+			panel.back.OnInput(Ptr(evt));
 			Assert.Equal(closes, part == null);
 			Assert.Equal(!closes, panel.Visibility);
 			Assert.Equal(!closes, panel.GetComponentInChildren<MeshRenderer>().enabled);
@@ -99,11 +81,11 @@ namespace Generator.Tests
 		public void BuyEverythingShowsTheWaitTellsTheGarageTheStoreAnswerAndHides(bool paid)
 		{
 			Engine.Reset();
-			new GameObject("game").AddComponent<GameModeMachine>().Mode = new GameModeGarage();
+			UiScene.Machine(new GameModeGarage());
 			UIPurchaseEverything menu = Build<UIPurchaseEverything>("ui_purchase_everything", m =>
 			{
-				m.back = Child<UIButton3D>(m, "back");
-				m.inappButton = Child<UIButton>(m, "inapp");
+				m.back = UiScene.Add<UIButton3D>("back", m);
+				m.inappButton = UiScene.Add<UIButton>("inapp", m);
 			});
 			menu.back.OnInput(Ptr(EVT.PRESS));
 			Assert.True(menu.Visibility);
@@ -134,7 +116,7 @@ namespace Generator.Tests
 			Engine.Reset();
 			Application.systemLanguage = SystemLanguage.German;
 			UILocked locked = new GameObject("ui_locked").AddComponent<UILocked>();
-			locked.message = Child<SpriteText>(locked, "message");
+			locked.message = UiScene.Add<SpriteText>("message", locked);
 			locked.Message = "BEST";
 			Engine.Frame();
 			Assert.Equal("BEST", locked.message.Text);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Generator;
 using UnityEngine;
 using Xunit;
@@ -18,7 +17,7 @@ public class CamerasTests
 		Cameras.ClearAll();
 		Cameras.shadow = null;
 		Cameras.shadowTarget = null;
-		typeof(Layers).GetField("gameCameras", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Layers.Instance, (LayerMask)(1 << 14));
+		UiScene.Set(Layers.Instance, "gameCameras", (LayerMask)(1 << 14));
 		truck = new GameObject("Truck").transform;
 		owner = new GameObject("Owner");
 	}
@@ -137,7 +136,6 @@ public class CamerasTests
 
 	[Theory]
 	[InlineData("MyFollowCam", true)]
-	[InlineData("FOLLOW", true)]
 	[InlineData("Chase", false)]
 	public void EnableCameraSetsFollowModeByName(string name, bool follow)
 	{

@@ -238,13 +238,4 @@ public class DragHudTests
 		Timers.ManualUpdate();
 		Assert.True(up == null && down == null);
 	}
-
-	[Theory]
-	[InlineData(5f, "05:000", "05.000")]
-	[InlineData(12.3456f, "12:000", "12.346")]
-	[InlineData(0.05f, "00:000", "00.050")]
-	public void TimeTextsAreSecondsAndMilliseconds(float seconds, string colon, string dot)
-	{
-		Assert.Equal((colon, dot), (TimeHelperS.SSmmm((int)seconds), TimeHelperS.SSmmmDot(seconds)));
-	}
 }

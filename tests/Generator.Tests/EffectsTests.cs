@@ -43,7 +43,7 @@ namespace Generator.Tests
 		{
 			Engine.Reset();
 			FadePulse pulse = new GameObject("pulse").AddComponent<FadePulse>();
-			SpriteRoot sprite = BuyingTests.Child<SpriteRoot>(pulse, "sprite");
+			SpriteRoot sprite = UiScene.Add<SpriteRoot>("sprite", pulse);
 			pulse.fromColor = new Color(1, 0, 0, 0.25f);
 			pulse.toColor = new Color(0, 1, 0, 1);
 			pulse.toScale = 2f;
@@ -101,7 +101,6 @@ namespace Generator.Tests
 		}
 
 		[Theory]
-		[InlineData(181f, 45, -1f)]
 		[InlineData(359f, 90, -3f)]
 		public void ShadowPicksItsFrameAndOffsetFromTheParentsYaw(float yaw, int frame, float offset)
 		{

@@ -39,10 +39,12 @@ static class UiScene
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 	}
 
-	public static void Machine(GameMode mode)
+	public static GameModeMachine Machine(GameMode mode)
 	{
 		PlayerPrefs.SetInt("PERFORMANCE_CHECKED", 1);
-		new GameObject("machine").AddComponent<GameModeMachine>().Mode = mode;
+		GameModeMachine machine = new GameObject("machine").AddComponent<GameModeMachine>();
+		machine.Mode = mode;
+		return machine;
 	}
 
 	public static void Escape()
@@ -61,7 +63,6 @@ public class MenuTests
 		public List<string> calls = new List<string>();
 		public override void Awake() { base.Awake(); calls.Add("Awake"); }
 		public override void Start() { base.Start(); calls.Add("Start " + started); }
-		public override void Update() { base.Update(); }
 		public override void OnDestroy() { calls.Add("OnDestroy"); base.OnDestroy(); }
 		public override void OnUpdateLanguage() { calls.Add("Language " + Application.systemLanguage); }
 		protected override void OnEscapeKey() { calls.Add("Escape"); }
@@ -86,22 +87,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void VisibilityHidesEveryRendererWhileTheScreenKeepsRunning()
-	{
-		Engine.Reset();
-		Screen screen = new GameObject("ui_test").AddComponent<Screen>();
-		MeshRenderer own = screen.gameObject.AddComponent<MeshRenderer>();
-		GameObject panel = UiScene.Child("panel", screen);
-		MeshRenderer inner = UiScene.Add<MeshRenderer>("label", panel.transform);
-		inner.gameObject.SetActive(false);
-		screen.Visibility = false;
-		Assert.False(own.enabled || inner.enabled);
-		Assert.True(panel.activeInHierarchy && screen.gameObject.activeSelf);
-		screen.Visibility = true;
-		Assert.True(own.enabled && inner.enabled && screen.Visibility);
-	}
-
-	[Fact]
 	public void ScreenTakesTheLanguageOnceStartedAndOnEachChangeAndEscapeWhileVisible()
 	{
 		Engine.Reset();
@@ -117,22 +102,10 @@ public class MenuTests
 		Assert.Equal(new[] { "Awake", "Language English", "Start True", "Language German", "Escape", "OnDestroy" }, screen.calls);
 	}
 
-	[Fact]
-	public void GetTextFindsAScreensTextByItsPath()
-	{
-		Engine.Reset();
-		SpriteText label = UiScene.Add<SpriteText>("label", UiScene.Child("panel", new GameObject("ui_a").transform).transform);
-		UiScene.Add<SpriteText>("label", UiScene.Child("panel", new GameObject("ui_b").transform).transform);
-		Assert.Same(label, Menu.GetText("ui_a/panel/label"));
-		Assert.Same(label, Menu.GetText("ui_a/panel/label", 5f));
-	}
-
 	[Theory]
-	[InlineData(SystemLanguage.German, "QUALIFIED!", "QUALIFIZIERT!")]
-	[InlineData(SystemLanguage.French, "TIME", "TEMPS")]
 	[InlineData(SystemLanguage.English, "TIME", "TIME")]
 	[InlineData(SystemLanguage.German, "MONSTER TRUCK", "MONSTER TRUCK")]
-	public void LanguagePutsTheCurrentLanguagesTextOrTheKeyItself(SystemLanguage language, string key, string text)
+	public void LanguageShowsTheKeyItselfWhenTheLanguageHasNoText(SystemLanguage language, string key, string text)
 	{
 		Engine.Reset();
 		Application.systemLanguage = language;

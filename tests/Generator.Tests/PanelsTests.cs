@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -28,15 +27,13 @@ namespace Generator.Tests
 		public void CreditsListHoldsTheItemsUnderIt()
 		{
 			Engine.Reset();
-			GameObject go = new GameObject("ui_credits");
-			go.SetActive(false);
-			UICredits credits = go.AddComponent<UICredits>();
-			UIScrollList list = BuyingTests.Child<UIScrollList>(credits, "list");
-			typeof(UICredits).GetField("list", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(credits, list);
-			UIListItemContainer first = BuyingTests.Child<UIListItemContainer>(list, "code");
-			UIListItemContainer second = BuyingTests.Child<UIListItemContainer>(first, "art");
-			BuyingTests.Child<UIListItemContainer>(credits, "hidden").gameObject.SetActive(false);
-			go.SetActive(true);
+			UICredits credits = UiScene.Sleeping<UICredits>("ui_credits");
+			UIScrollList list = UiScene.Add<UIScrollList>("list", credits);
+			UiScene.Set(credits, "list", list);
+			UIListItemContainer first = UiScene.Add<UIListItemContainer>("code", list);
+			UIListItemContainer second = UiScene.Add<UIListItemContainer>("art", first);
+			UiScene.Add<UIListItemContainer>("hidden", credits).gameObject.SetActive(false);
+			credits.gameObject.SetActive(true);
 			Assert.Equal(2, list.Count);
 			Assert.Same(first, list.GetItem(0));
 			Assert.Same(second, list.GetItem(1));

@@ -11,8 +11,7 @@ public class RideHeightTests
 	{
 		Engine.Reset();
 		Scene.ForgetTrucks();
-		PlayerPrefs.SetInt("PERFORMANCE_CHECKED", 1);
-		new GameObject("Game").AddComponent<GameModeMachine>();
+		UiScene.Machine(null);
 		new GameObject("RideHeight").AddComponent<CarRideHeight>();
 		Engine.Run(9.9f);
 		Assert.Empty(Trucks.OrderedTruckList);

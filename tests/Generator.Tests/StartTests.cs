@@ -20,13 +20,6 @@ public class StartTests
 		public override void Update() { log += "update "; }
 	}
 
-	static GameModeMachine Machine(bool performanceChecked = true)
-	{
-		if (performanceChecked)
-			PlayerPrefs.SetInt("PERFORMANCE_CHECKED", 1);
-		return new GameObject("Game").AddComponent<GameModeMachine>();
-	}
-
 	[Fact]
 	public void FirstLaunchChecksPerformanceAndSetsQualityDefaultsLaterLaunchDoesNot()
 	{
@@ -34,7 +27,7 @@ public class StartTests
 		Engine.Reset(prefs);
 		Scene.ForgetTrucks();
 		Engine.DeltaTime = 0.05f;
-		Machine(false);
+		new GameObject("Game").AddComponent<GameModeMachine>();
 		Engine.Run(3.5f);
 		Assert.Equal(20f, PerformanceChecker.MedianFPS, 2);
 		Assert.Equal(1, PlayerPrefs.GetInt("PERFORMANCE_CHECKED"));
@@ -42,7 +35,7 @@ public class StartTests
 		Assert.Equal(Quality.PhysicsQuality.Low, Quality.Physics);
 
 		Engine.Reset(prefs);
-		Machine(false);
+		new GameObject("Game").AddComponent<GameModeMachine>();
 		Engine.Run(3.5f);
 		Assert.Equal(1, PlayerPrefs.GetInt("PERFORMANCE_CHECKED"));
 		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Setting default"));
@@ -52,7 +45,7 @@ public class StartTests
 	public void PauseStopsTheClockAndTellsEveryPausable()
 	{
 		Engine.Reset();
-		Machine();
+		UiScene.Machine(null);
 		CountingPausable a = new GameObject("A").AddComponent<CountingPausable>(), b = new GameObject("B").AddComponent<CountingPausable>();
 		Engine.Frames(2);
 		GameModeMachine.Pause(true);
@@ -71,7 +64,7 @@ public class StartTests
 	public void ModeIsLeftEnteredAndUpdatedEachFrame()
 	{
 		Engine.Reset();
-		GameModeMachine machine = Machine();
+		GameModeMachine machine = UiScene.Machine(null);
 		Assert.Same(machine, GameModeMachine.Instance);
 		LoggingMode first = new LoggingMode();
 		machine.Mode = first;
@@ -89,7 +82,7 @@ public class StartTests
 	{
 		Engine.Reset();
 		Engine.DeltaTime = 0.1f;
-		Machine();
+		UiScene.Machine(null);
 		string log = "";
 		Delayed.Add(() => log += "b", 0.25f, "StartTests");
 		Delayed.Add<string>(s => { log += s; Delayed.Add(() => log += "c", 0f, "StartTests"); }, "a", 0.15f, "StartTests");

@@ -42,8 +42,7 @@ public class TrucksTests
 	public void PurchaseRopeIsHiddenOutsideTheMainMenu()
 	{
 		Fresh();
-		PlayerPrefs.SetInt("PERFORMANCE_CHECKED", 1);
-		new GameObject("Game").AddComponent<GameModeMachine>().Mode = new GameModeGarage();
+		UiScene.Machine(new GameModeGarage());
 		Assert.False(Make("one", 1, Vector3.zero).purchaseRope.gameObject.activeSelf);
 	}
 

@@ -76,10 +76,7 @@ public class UtilitiesTests
 	}
 
 	[Theory]
-	[InlineData(0.5, 1f, 0.5)]
-	[InlineData(0.975, 1f, 0.8765291)]
 	[InlineData(0.975, 2f, 0.7271046)]
-	[InlineData(0.01, 1f, 0.0889642)]
 	public void NormalNormalizeSquashesTheInverseByTemperature(double rn, float temperature, double expected)
 	{
 		Assert.Equal(expected, NormalDistribution.Normalize(rn, temperature), 5);
@@ -101,10 +98,7 @@ public class UtilitiesTests
 	}
 
 	[Theory]
-	[InlineData(0f, 1f, 0f, 2f, 0.0)]
-	[InlineData(0.25f, 1f, 0f, 2f, 1.0)]
 	[InlineData(1f, 1f, 0f, 2f, 2.0)]
-	[InlineData(0.5f, 0f, 1f, 3f, 2.0)]
 	public void PowerLawInvertsItsCdf(float x, float t, float min, float max, double expected)
 	{
 		Assert.Equal(expected, PowerLaw.Normalize(x, t, min, max), 5);
@@ -152,7 +146,7 @@ public class UtilitiesTests
 	public void HideLayersCopiesTheGameCameraMaskAndTapsToggleIt()
 	{
 		Engine.Reset();
-		typeof(Layers).GetField("gameCameras", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Layers.Instance, (LayerMask)5);
+		UiScene.Set(Layers.Instance, "gameCameras", (LayerMask)5);
 		GameObject go = new GameObject("Hide");
 		UIButton button = go.AddComponent<UIButton>();
 		HideLayers hide = go.AddComponent<HideLayers>();

@@ -63,8 +63,7 @@ public class WorldTests
 	{
 		Engine.Reset();
 		Delayed.RemoveAll("Quadrant");
-		PlayerPrefs.SetInt("PERFORMANCE_CHECKED", 1);
-		new GameObject("Game").AddComponent<GameModeMachine>();
+		UiScene.Machine(null);
 		Rigidbody inside;
 		Collider[] parts;
 		Quadrant quadrant = Zone(out inside, out parts);

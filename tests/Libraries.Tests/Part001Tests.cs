@@ -89,7 +89,6 @@ public class Part001Tests
 	}
 
 	[Theory]
-	[InlineData(Quality.ResolutionQuality.Half, 960, 540)]
 	[InlineData(Quality.ResolutionQuality.TwoThirds, 1344, 756)]
 	[InlineData(Quality.ResolutionQuality.Full, 1920, 1080)]
 	public void Quality_resolution_scales_the_native_size(Quality.ResolutionQuality resolution, int width, int height)

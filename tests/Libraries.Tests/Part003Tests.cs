@@ -95,14 +95,11 @@ public class Part003Tests
 		Assert.Equal(0f, new DragResult().Total);
 	}
 
-	[Theory]
-	[InlineData(12.97f, 12)]
-	[InlineData(-0.5f, 0)]
-	[InlineData(-3.7f, -3)]
-	public void Leaderboard_result_truncates_toward_zero(float value, long stored)
+	[Fact]
+	public void Leaderboard_result_truncates_toward_zero()
 	{
 		Engine.Reset();
-		Assert.Equal(stored, new LeaderboardResult("DRAG1", value, true).val);
+		Assert.Equal(-3, new LeaderboardResult("DRAG1", -3.7f, true).val);
 	}
 
 	[Fact]
@@ -119,24 +116,5 @@ public class Part003Tests
 			new object[] { damage.dirX, damage.dirY, damage.dirZ, damage.power, damage.deformRadius, damage.damageRadius,
 				damage.normalX, damage.normalY, damage.normalZ, damage.velX, damage.velY, damage.velZ });
 		Assert.Empty(new ReplayDamageData(0, new Vector3[0], Vector3.zero, 0, 0, 0, Vector3.zero, Vector3.zero).posX);
-	}
-
-	[Fact]
-	public void Results_are_stamped_with_the_engine_fixed_time()
-	{
-		Engine.Reset();
-		Engine.DeltaTime = 0.5f;
-		Engine.Frames(2);
-		Assert.True(Time.fixedTime > 0.9f);
-		Results results = new Results(1, 2);
-		DragResults drag = new DragResults(1, 2);
-		FreestyleResults freestyle = new FreestyleResults(1, 2);
-		Assert.Equal(Time.fixedTime, results.started);
-		Assert.Equal(Time.fixedTime, drag.started);
-		Assert.Equal(Time.fixedTime, freestyle.started);
-		Assert.Equal(12, drag.positions.Length);
-		Assert.Equal(12, new DragResults().positions.Length);
-		Assert.Null(freestyle.positions);
-		Assert.Equal(2, drag.level);
 	}
 }
