@@ -117,4 +117,16 @@ public class Part003Tests
 				damage.normalX, damage.normalY, damage.normalZ, damage.velX, damage.velY, damage.velZ });
 		Assert.Empty(new ReplayDamageData(0, new Vector3[0], Vector3.zero, 0, 0, 0, Vector3.zero, Vector3.zero).posX);
 	}
+
+	[Fact]
+	public void Results_are_stamped_with_the_engine_fixed_time()
+	{
+		Engine.Reset();
+		Engine.DeltaTime = 0.5f;
+		Engine.Frames(2);
+		Assert.True(Time.fixedTime > 0.9f);
+		Assert.Equal(Time.fixedTime, new Results(1, 2).started);
+		Assert.Equal(Time.fixedTime, new DragResults(1, 2).started);
+		Assert.Equal(Time.fixedTime, new FreestyleResults(1, 2).started);
+	}
 }
