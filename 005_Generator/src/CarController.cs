@@ -20,6 +20,7 @@ public class CarController : MonoBehaviour
 	public Collider[] Colliders;
 	public InputBase inputController;
 
+	Level level;
 	bool initialised;
 	Vector3 startPosition;
 	Quaternion startRotation;
@@ -43,11 +44,12 @@ public class CarController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Keeps where the truck stands (for Respawn) and starts its input; a truck given no input
-	/// controller is driven from the keyboard.
+	/// Keeps the level and where the truck stands (for Respawn) and starts its input; a truck
+	/// given no input controller is driven from the keyboard.
 	/// </summary>
 	public void Initialise(bool isAI, bool isRemote, Level level)
 	{
+		this.level = level;
 		startPosition = transform.position;
 		startRotation = transform.rotation;
 		if (inputController == null)

@@ -198,9 +198,7 @@ public class UIDragSplits : Menu
             this.timeString = TimeHelperS.SSmmmDot(currentTimeSpan);
             totalTime.Text = timeString;
 
-            // gameModeDrag is dereferenced without a null check here, so this path needs drag
-            // mode.
-            if (this.allowSplitUpdate && this.gameModeDrag.dragInstance != null)
+            if (this.allowSplitUpdate && this.gameModeDrag != null && this.gameModeDrag.dragInstance != null)
             {
                 this.gameModeDrag.dragInstance.split.Text = timeString;
             }

@@ -99,13 +99,13 @@ public class DragHudTests
 	}
 
 	[Fact]
-	public void OutsideDragModeACheckpointLeavesTheDragScreenAlone()
+	public void OutsideDragModeTheSplitsLeaveTheDragScreenAlone()
 	{
 		Engine.Reset();
 		Begin(new GameModeGarage());
 		screen.ui.split.Text = "-";
-		line.Travelled(150);
-		Assert.Equal("-", screen.ui.split.Text);
+		Drive(4);
+		Assert.Equal(("04.000", "-"), (screen.splits.totalTime.Text, screen.ui.split.Text));
 	}
 
 	[Theory]

@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+using System.Runtime.Loader;
 using Generator;
 using UnityEngine;
 using Xunit;
@@ -29,7 +32,10 @@ public class PerformanceTests
 		Engine.Run(1.5f);
 		PerformanceCam cam = (PerformanceCam)Object.FindObjectOfType(typeof(PerformanceCam));
 		Assert.Equal(7f, Vector3.Distance(cam.transform.position, second.transform.position), 3);
-		Engine.Run(1.2f);
+		Vector3 seen = cam.transform.position;
+		Engine.Run(0.5f);
+		Assert.InRange(Vector3.Distance(seen, cam.transform.position), 9.5f, 10.3f);
+		Engine.Run(0.7f);
 		Assert.Equal(60f, PerformanceChecker.MedianFPS, 1);
 		Assert.Equal(60f, PerformanceChecker.AverageFPS, 1);
 		Assert.Empty(Trucks.OrderedTruckList);
@@ -54,12 +60,24 @@ public class PerformanceTests
 	}
 
 	[Fact]
-	public void ShadowChoiceIsStoredAndPicksTheQualityLevel()
+	public void EverySetterStoresItsChoiceAndALaterLaunchReadsThemAtFirstUse()
+	{
+		Engine.Reset();
+		Quality.Shadow = Quality.ShadowQuality.Simple;
+		Quality.Physics = Quality.PhysicsQuality.Medium;
+		Quality.Resolution = Quality.ResolutionQuality.Half;
+		Quality.Effects = Quality.EffectsQuality.SkidmarksOnly;
+		Quality.Decals = Quality.DecalsQuality.Half;
+		Type later = new AssemblyLoadContext(null, true).LoadFromAssemblyPath(typeof(Quality).Assembly.Location).GetType("Quality");
+		Assert.Equal("Simple Medium Half SkidmarksOnly Half", string.Join(" ", new[] { "Shadow", "Physics", "Resolution", "Effects", "Decals" }.Select(n => later.GetProperty(n).GetValue(null))));
+	}
+
+	[Fact]
+	public void ShadowChoicePicksTheQualityLevel()
 	{
 		Engine.Reset();
 		Quality.Shadow = Quality.ShadowQuality.DynamicHigh;
 		Assert.Equal(1, QualitySettings.GetQualityLevel());
-		Assert.Equal((int)Quality.ShadowQuality.DynamicHigh, PlayerPrefs.GetInt("QUALITY_SHADOW"));
 		Quality.Shadow = Quality.ShadowQuality.DynamicLow;
 		Assert.Equal(0, QualitySettings.GetQualityLevel());
 	}

@@ -78,7 +78,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void DelayedCallsRunWhenDueInTimeOrderAndCallsAddedMeanwhileWait()
+	public void DelayedCallsRunWhenDueOnTheGameClockInTimeOrderAndCallsAddedMeanwhileWait()
 	{
 		Engine.Reset();
 		Engine.DeltaTime = 0.1f;
@@ -88,6 +88,9 @@ public class StartTests
 		Delayed.Add<string>(s => { log += s; Delayed.Add(() => log += "c", 0f, "StartTests"); }, "a", 0.15f, "StartTests");
 		Delayed.Add(() => log += "x", 0.1f, "Cancelled");
 		Delayed.RemoveAll("Cancelled");
+		GameModeMachine.Pause(true);
+		Engine.Frames(3);
+		GameModeMachine.Pause(false);
 		Engine.Frames(2);
 		Assert.Equal("a", log);
 		Engine.Frame();

@@ -68,6 +68,8 @@ public class WorldTests
 		Collider[] parts;
 		Quadrant quadrant = Zone(out inside, out parts);
 		quadrant.Initialise(EventInfoType.Drag);
+		Placement linked;
+		Assert.True(Quadrant.GetLink(parts[1], out linked) && linked.rigidbody == inside);
 		quadrant.gameObject.SetActive(true);
 		Collider truck = new GameObject("Truck") { layer = 14 }.AddComponent<BoxCollider>();
 		inside.isKinematic = true;

@@ -20,6 +20,7 @@ public class Part006Tests
 		Assert.Equal(1, dismissed);
 		Assert.Equal(errors, Engine.Log.Count);
 		if (errors > 0)
-			Assert.Equal("Error: WP8Admob RequestInterstitial called, but currently using fake assembly", Engine.Log[1]);
+			Assert.Equal(new[] { "Error: WP8Admob RequestInterstitial called, but currently using fake assembly",
+				"Error: WP8Admob showinterstitial called, but currently using fake assembly" }, Engine.Log.GetRange(1, 2));
 	}
 }
