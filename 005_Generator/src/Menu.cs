@@ -32,11 +32,12 @@ public class Menu : MonoBehaviour
     }
 
     /// <summary>
-    /// Finds the text of a screen by its path, e.g. "ui_drag/ui_drag_splits/label_best".
+    /// Finds the text of a screen by its path, e.g. "ui_drag/ui_drag_splits/label_best", also while the text is hidden.
     /// </summary>
     public static SpriteText GetText(string path)
     {
-        return GameObject.Find(path).GetComponent<SpriteText>();
+        int slash = path.IndexOf('/');
+        return GameObject.Find(path.Substring(0, slash)).transform.Find(path.Substring(slash + 1)).GetComponent<SpriteText>();
     }
 
     public static SpriteText GetText(string path, float time)

@@ -91,6 +91,8 @@ public class UICashCustom : MonoBehaviour
 			{
 				initialAmount = cashAnimated;
 				changed = true;
+				lerp = 0;
+				raised = false;
 			}
 			
 			// Mathf.Lerp clamps t at 1, so the count reaches the target after one second of
@@ -101,8 +103,8 @@ public class UICashCustom : MonoBehaviour
 		}
 		else
 		{
-			// Raised at most once. The handler is then dropped, so it must be set again for a
-			// later animation.
+			// Raised once a count. The handler is then dropped, so it must be set again for a
+			// later count.
 			if(cashFinished != null && !raised)
 			{
 				raised = true;

@@ -114,12 +114,12 @@ public class UIDragLights : Menu {
     public void Show(float delay, float duration) {
         EZAnimator.instance.Stop(dragInstance.dragLights.gameObject);
         // Slides the panel 110 units horizontally from its placement; Hide moves it back by -110.
-        AnimateScreenPosition.Do(dragInstance.dragLights.gameObject, EZAnimation.ANIM_MODE.By, originalPosition, new Vector3(110, 0, 1), new EZAnimation.Interpolator(EZAnimation.linear), delay, duration, null, null);
+        AnimateScreenPosition.Do(dragInstance.dragLights.gameObject, EZAnimation.ANIM_MODE.By, originalPosition, new Vector3(110, 0, 1), new EZAnimation.Interpolator(EZAnimation.linear), duration, delay, null, null);
     }
 
     public void Hide(float delay, float duration) {
         EZAnimator.instance.Stop(dragInstance.dragLights.gameObject);
-        AnimateScreenPosition.Do(dragInstance.dragLights.gameObject, EZAnimation.ANIM_MODE.By, originalPosition, new Vector3(-110, 0, 1), new EZAnimation.Interpolator(EZAnimation.linear), delay, duration, null, null);
+        AnimateScreenPosition.Do(dragInstance.dragLights.gameObject, EZAnimation.ANIM_MODE.By, originalPosition, new Vector3(-110, 0, 1), new EZAnimation.Interpolator(EZAnimation.linear), duration, delay, null, null);
     }
 
     public void PreStage(float delay) {

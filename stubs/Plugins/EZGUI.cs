@@ -3,7 +3,7 @@
 // OnInput, as EZ GUI's input path does; EZAnimator (made on first use, on its own GameObject) runs the EZAnimation
 // tweens frame by frame on Time.deltaTime: the delay first, then the duration through the interpolator, calling the
 // start delegate as a tween begins and the end delegate as it ends. ANIM_MODE To goes from the value at the start
-// to dest, FromTo from begin to dest, By from the start value on by dest.
+// to dest, FromTo from begin to dest, By from the value at the start on by dest (a begin handed in is not used).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -286,8 +286,8 @@ public abstract class EZAnimation
 	protected abstract void SetValue(float[] value);
 
 	/// <summary>
-	/// Sets the animation going and hands it back; begin is null when the tween starts from the subject's value at
-	/// the time it begins.
+	/// Sets the animation going and hands it back; begin is null, or the mode By, when the tween starts from the
+	/// subject's value at the time it begins.
 	/// </summary>
 	protected static A Start<A>(A animation, ANIM_MODE mode, float[] begin, float[] dest, Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate endDel) where A : EZAnimation
 	{
@@ -340,7 +340,7 @@ public abstract class EZAnimation
 	void Begin()
 	{
 		started = true;
-		start = begin != null ? begin : GetValue();
+		start = begin != null && mode != ANIM_MODE.By ? begin : GetValue();
 		delta = new float[start.Length];
 		for (int i = 0; i < start.Length; i++)
 			delta[i] = mode == ANIM_MODE.By ? dest[i] : dest[i] - start[i];

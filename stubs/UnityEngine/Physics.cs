@@ -25,6 +25,12 @@ namespace UnityEngine {
 				return new Bounds(t.TransformPoint(LocalCenter), world * 2F);
 			}
 		}
+
+		// The point of the world-space box nearest to position (position itself when inside).
+		public Vector3 ClosestPointOnBounds(Vector3 position) {
+			Vector3 lo = bounds.min, hi = bounds.max;
+			return new Vector3(Mathf.Clamp(position.x, lo.x, hi.x), Mathf.Clamp(position.y, lo.y, hi.y), Mathf.Clamp(position.z, lo.z, hi.z));
+		}
 	}
 
 	public class BoxCollider : Collider {

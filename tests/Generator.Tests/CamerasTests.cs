@@ -249,6 +249,7 @@ public class CamerasTests
 		Transform other = new GameObject("Other").transform;
 		other.position = new Vector3(50, 0, 0);
 		BoxCollider box = new GameObject("Box").AddComponent<BoxCollider>();
+		box.size = new Vector3(20, 20, 20);
 		Cameras.SetFollow(true, other);
 		Cameras.SetBounds(box);
 		foreach (CameraFollow f in new[] { a, b })
@@ -260,7 +261,17 @@ public class CamerasTests
 		Assert.Same(truck, frame.target);
 		Cameras.EnableCamera("A");
 		Engine.Frames(2);
-		Near(new Vector3(50, Settings.Instance.Cameras.height, -Settings.Instance.Cameras.distance), a.transform.position);
+		Assert.True(box.bounds.Contains(a.transform.position));
+		Assert.Equal(10, a.transform.position.x);
+	}
+
+	[Fact]
+	public void CreateMouseStandsAtItsPositionLookingAtItsPoint()
+	{
+		Fresh();
+		CameraBase cam = Cameras.CreateMouse("Mouse", owner, 1, 1, new Vector3(0, 3, -5), new Vector3(0, 3, 10), true);
+		Near(new Vector3(0, 3, -5), cam.transform.position);
+		Near(Vector3.forward, cam.transform.forward);
 	}
 
 	[Fact]

@@ -45,7 +45,7 @@ namespace Generator.Tests
 		}
 
 		[Fact]
-		public void CashCountsToItsTargetInOneSecondReportsOnceAndShakesFromHome()
+		public void CashCountsToEachTargetInOneSecondReportsOnceACountAndShakesFromHome()
 		{
 			Engine.Reset();
 			Engine.DeltaTime = 0.125f;
@@ -59,6 +59,10 @@ namespace Generator.Tests
 			Assert.Equal("$500 $600 $700 $800 ", Shown(cash, 4));
 			Assert.Equal(1, finished);
 			Assert.Null(cash.cashFinished);
+			cash.cashFinished = () => finished++;
+			cash.Cash = 0;
+			Assert.Equal("$800 $800 $700 $600 $500 $400 $300 $200 $100 $0 ", Shown(cash, 10));
+			Assert.Equal(2, finished);
 			BuyingTests.AssertShakesFromHome(cash, cash.Error, new Vector3(1, 2, 3));
 		}
 

@@ -92,17 +92,19 @@ public class DragLightsTests
 	}
 
 	[Fact]
-	public void ShowAndHideSlideThePanel110Units()
+	public void ShowAndHideSlideThePanel110UnitsAndBack()
 	{
 		Engine.Reset();
 		Build();
 		EZScreenPlacement placement = lights.GetComponent<EZScreenPlacement>();
-		lights.Show(0.5f, 0.5f);
-		Engine.Run(1.25f);
+		lights.Show(0.25f, 1f);
+		Engine.Run(0.75f);
+		Assert.Equal(new Vector3(60, 7, 1.5f), placement.screenPos);
+		Engine.Run(0.75f);
 		Assert.Equal(new Vector3(115, 7, 2), placement.screenPos);
-		lights.Hide(0.5f, 0.5f);
-		Engine.Run(1.25f);
-		Assert.Equal(new Vector3(-105, 7, 2), placement.screenPos);
+		lights.Hide(0.25f, 1f);
+		Engine.Run(1.5f);
+		Assert.Equal(new Vector3(5, 7, 3), placement.screenPos);
 	}
 
 	[Fact]

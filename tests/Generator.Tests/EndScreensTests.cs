@@ -28,7 +28,7 @@ public class EndScreensTests
 	}
 
 	[Fact]
-	public void QualifyScreenLabelsAreInTheLanguageAndTheClickPromptIsHidden()
+	public void QualifyScreenLabelsFollowTheLanguageAndTheClickPromptIsHidden()
 	{
 		Engine.Reset();
 		Application.systemLanguage = SystemLanguage.French;
@@ -38,5 +38,8 @@ public class EndScreensTests
 		Assert.Equal(new[] { "QUALIFIÉ !", "NON QUALIFIÉ !", "TOUCHER POUR CONTINUER", "CLIQUER POUR CONTINUER" }, new[] { labels[0].Text, labels[1].Text, labels[2].Text, labels[3].Text });
 		Assert.False(labels[3].gameObject.activeSelf);
 		Assert.True(labels[2].gameObject.activeSelf);
+		Application.systemLanguage = SystemLanguage.English;
+		Engine.Frame();
+		Assert.Equal("CLICK TO CONTINUE", labels[3].Text);
 	}
 }

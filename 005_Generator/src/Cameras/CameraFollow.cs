@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Follows its target from behind at a distance and height, pulling out as the target speeds up.
+/// Follows its target from behind at a distance and height, pulling out as the target speeds up, and stays inside
+/// its bounds collider while one is set.
 /// </summary>
 public class CameraFollow : CameraBase
 {
@@ -65,7 +66,7 @@ public class CameraFollow : CameraBase
 		lookPoint = lerpToTarget ? Vector3.Lerp(lookPoint, target.position, lerpTargetDamping * Time.deltaTime) : target.position;
 		Vector3 position = lookPoint - Quaternion.Euler(0f, yaw, 0f) * Vector3.forward * currentDistance;
 		position.y = Mathf.Lerp(thisTransform.position.y, target.position.y + height, heightDamping * Time.deltaTime);
-		thisTransform.position = position;
+		thisTransform.position = bounds != null ? bounds.ClosestPointOnBounds(position) : position;
 		thisTransform.LookAt(lookPoint + Vector3.up * LookAtHeight);
 	}
 

@@ -605,10 +605,8 @@ namespace Generator
             GameObject t = Objects.CreateImmediate("Camera", prefab, null, Vector3.zero, Quaternion.identity, 0);
             CameraMouse cc = t.AddComponent<CameraMouse>();
             SetupCamera(cc);
-            // LookAt runs before the move, so the orientation is computed from the origin toward
-            // startLookingAt, not from the final position.
-            cc.transform.LookAt(startLookingAt);
             cc.transform.position = position;
+            cc.transform.LookAt(startLookingAt);
 
             cc.lookSpeed = lookSpeed;
             cc.moveSpeed = moveSpeed;
