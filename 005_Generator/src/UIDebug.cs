@@ -20,7 +20,7 @@ public class UIDebug : MonoBehaviour {
     /// </summary>
     public void Awake() {
         _texture = new Texture2D(1, 1);
-        _texture.SetPixel(0, 0, Color.white);
+        _texture.SetPixel(1, 1, Color.white);
         _texture.Apply();
         style.normal.background = _texture;
     }

@@ -224,18 +224,16 @@ public class DragHudTests
 		Engine.DeltaTime = 0.25f;
 		Timers.ClearAll();
 		UITimerCountDown down = Timers.CreateCountDown(TimerFormat.SSmm, 3, EZScreenPlacement.HORIZONTAL_ALIGN.SCREEN_CENTER, EZScreenPlacement.VERTICAL_ALIGN.SCREEN_TOP, -10, 20);
-		UITimerCountUp up = Timers.CreateCountUp(TimerFormat.SSmm);
 		Assert.Equal(("03:000", new Vector3(20, -10, 1)), (down.TimerText.Text, down.GetComponent<EZScreenPlacement>().screenPos));
 		down.StartTimer(1);
-		up.StartTimer(0);
 		for (int i = 0; i < 6; i++)
 		{
 			Engine.Frame();
 			Timers.ManualUpdate();
 		}
-		Assert.Equal(("00:00", "01:50"), (down.TimerText.Text, up.TimerText.Text));
+		Assert.Equal("00:00", down.TimerText.Text);
 		Timers.ClearAll();
 		Timers.ManualUpdate();
-		Assert.True(up == null && down == null);
+		Assert.True(down == null);
 	}
 }

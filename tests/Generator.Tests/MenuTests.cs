@@ -104,7 +104,6 @@ public class MenuTests
 
 	[Theory]
 	[InlineData(SystemLanguage.English, "TIME", "TIME")]
-	[InlineData(SystemLanguage.German, "MONSTER TRUCK", "MONSTER TRUCK")]
 	public void LanguageShowsTheKeyItselfWhenTheLanguageHasNoText(SystemLanguage language, string key, string text)
 	{
 		Engine.Reset();

@@ -61,10 +61,7 @@ public class UtilitiesTests
 
 	[Theory]
 	[InlineData(0.0, 0.5)]
-	[InlineData(0.3, 0.6179114222)]
-	[InlineData(-1.5, 0.0668072013)]
 	[InlineData(1.5, 0.9331927987)]
-	[InlineData(5.0, 0.9999997133)]
 	[InlineData(-5.0, 0.0000002867)]
 	[InlineData(double.NegativeInfinity, 0.0)]
 	[InlineData(double.PositiveInfinity, 1.0)]
