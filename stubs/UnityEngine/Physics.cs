@@ -28,7 +28,8 @@ namespace UnityEngine {
 
 		// The point of the world-space box nearest to position (position itself when inside).
 		public Vector3 ClosestPointOnBounds(Vector3 position) {
-			Vector3 lo = bounds.min, hi = bounds.max;
+			Bounds box = bounds;
+			Vector3 lo = box.min, hi = box.max;
 			return new Vector3(Mathf.Clamp(position.x, lo.x, hi.x), Mathf.Clamp(position.y, lo.y, hi.y), Mathf.Clamp(position.z, lo.z, hi.z));
 		}
 	}
