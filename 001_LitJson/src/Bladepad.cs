@@ -88,10 +88,9 @@ public class Bladepad
     private static void EventRaised(CBPBladepadEvent e)
     { 
         // Under Mono AOT a native callback must be a static method marked MonoPInvokeCallback, so
-        // this method finds the handler lists through sharedInstance. A handler that subscribes or
-        // unsubscribes while this loop runs changes the list during enumeration, and List then
-        // throws.
-        foreach (CBPBladepadEventHandler handler in sharedInstance.eventsDictionary[e]) {
+        // this method finds the handler lists through sharedInstance. The loop runs over a copy, so
+        // a handler that subscribes or unsubscribes while it runs changes only the next event.
+        foreach (CBPBladepadEventHandler handler in sharedInstance.eventsDictionary[e].ToArray()) {
             handler ();
         }
     }

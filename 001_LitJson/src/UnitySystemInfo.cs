@@ -29,7 +29,7 @@ public static class UnitySystemInfo
 					UnityNetwork.ipAddress, "-",
 					UnityNetwork.externalIP, "-",
 					string.Format("{0:X}", Convert.ToInt32(seconds)), "-",
-					string.Format("{0:X}", Convert.ToInt32(Time.time * 1000000f)), "-",
+					string.Format("{0:X}", Convert.ToInt64(Time.time * 1000000f)), "-",
 					string.Format("{0:X}", random.Next(1000000000))
 				});
 				// Saving at once keeps the same id after a crash, so later reads find it stored.

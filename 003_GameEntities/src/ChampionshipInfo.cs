@@ -49,8 +49,9 @@ namespace GameEntities
 
 		public override string ToString()
 		{
-			// Arrays print as their type name, not their contents.
-			return string.Format("[ChampionshipInfo: current={0}, championshipName={1}, logo={2}, points={3}, positionEarnings={4}, Current={5}, CurrentOID={6}]", current, championshipName, logo, points, positionEarnings, Current, CurrentOID);
+			// Arrays print as their type name, not their contents; the current championship prints
+			// as its name, since its own ToString would print current again.
+			return string.Format("[ChampionshipInfo: current={0}, championshipName={1}, logo={2}, points={3}, positionEarnings={4}, Current={5}, CurrentOID={6}]", current == null ? null : current.championshipName, championshipName, logo, points, positionEarnings, Current == null ? null : Current.championshipName, CurrentOID);
 		}
 
 		public new object GetValue(FieldInfo field)

@@ -82,11 +82,12 @@ namespace GameEntities
 		}
 
 		/// <summary>
-		/// This reads MinDragTime, so it throws whenever that property does.
+		/// This reads MinDragTime, so it throws whenever that property does. The current level prints
+		/// as its name, since its own ToString would print current again.
 		/// </summary>
 		public override string ToString()
 		{
-			return string.Format("[LevelInfo: current={0}, prefab={1}, levelName={2}, unlocked={3}, allowedTime={4}, minSplit={5}, maxFreestyleScore={6}, minFreestyleScore={7}, minDragScore={8}, maxDragScore={9}, overtime={10}, positionEarnings={11}, difficulty={12}, sponsorshipEarningsMax={13}, maxDamageLoss={14}, damageOffset={15}, fastestDragAward={16}, longestLeadAward={17}, crowdFavouriteAward={18}, sponsorshipMultiplier={19}, championship={20}, multiplier_flame={21}, decrease_flame={22}, leaderboard={23}, leaderboardDragPrefix={24}, leaderboardFreestylePrefix={25}, Current={26}, CurrentOID={27}, MinDragTime={28}]", current, prefab, levelName, unlocked, allowedTime, minSplit, maxFreestyleScore, minFreestyleScore, minDragScore, maxDragScore, overtime, positionEarnings, difficulty, sponsorshipEarningsMax, maxDamageLoss, damageOffset, fastestDragAward, longestLeadAward, crowdFavouriteAward, sponsorshipMultiplier, championship, multiplier_flame, decrease_flame, leaderboard, leaderboardDragPrefix, leaderboardFreestylePrefix, Current, CurrentOID, MinDragTime);
+			return string.Format("[LevelInfo: current={0}, prefab={1}, levelName={2}, unlocked={3}, allowedTime={4}, minSplit={5}, maxFreestyleScore={6}, minFreestyleScore={7}, minDragScore={8}, maxDragScore={9}, overtime={10}, positionEarnings={11}, difficulty={12}, sponsorshipEarningsMax={13}, maxDamageLoss={14}, damageOffset={15}, fastestDragAward={16}, longestLeadAward={17}, crowdFavouriteAward={18}, sponsorshipMultiplier={19}, championship={20}, multiplier_flame={21}, decrease_flame={22}, leaderboard={23}, leaderboardDragPrefix={24}, leaderboardFreestylePrefix={25}, Current={26}, CurrentOID={27}, MinDragTime={28}]", current == null ? null : current.levelName, prefab, levelName, unlocked, allowedTime, minSplit, maxFreestyleScore, minFreestyleScore, minDragScore, maxDragScore, overtime, positionEarnings, difficulty, sponsorshipEarningsMax, maxDamageLoss, damageOffset, fastestDragAward, longestLeadAward, crowdFavouriteAward, sponsorshipMultiplier, championship, multiplier_flame, decrease_flame, leaderboard, leaderboardDragPrefix, leaderboardFreestylePrefix, Current == null ? null : Current.levelName, CurrentOID, MinDragTime);
 		}
 
 		public new object GetValue(FieldInfo field)

@@ -81,7 +81,7 @@ public class AITest : MonoBehaviour
 			
 	}
 	
-	private void ApplicationQuit()
+	private void OnApplicationQuit()
 	{
 		Time.timeScale = 1f;
 	}
@@ -98,6 +98,7 @@ public class AITest : MonoBehaviour
 	{
 		RacingLineNode node = new RacingLineNode();
 		node.nodeType = NodeType.Finish;
+		node.racingLine = level.competitor.racingLine;
 		CheckpointCompetitor(node);
 	}
 	
@@ -245,8 +246,9 @@ public class AITest : MonoBehaviour
 		}
 		else
 		{
-			Destroy(shadow2);
-			Database.Truck(trucks[lCompetitor.Value], out truck);
+			if(shadow2 != null)
+				Destroy(shadow2.gameObject);
+			Database.Truck(trucks[id == 0 ? lPlayer.Value : lCompetitor.Value], out truck);
 			Generator.Trucks.Create("truck" + id, truck, Vector3.zero, Quaternion.identity, TruckLoaded, id);
 			
 		}

@@ -65,7 +65,7 @@ public class FadePulse : MonoBehaviour
         {
             // The fade back to fromColor triggers FadeIn when done, closing the loop.
             FadeSprite.Do(root, EZAnimation.ANIM_MODE.To, fromColor, EZAnimation.linear, durationFrom, delayFrom, null, FadeIn);
-            AnimateScale.Do(gameObject, EZAnimation.ANIM_MODE.To, Vector3.one * fromScale, EZAnimation.linear, durationTo, delayTo, null, null);
+            AnimateScale.Do(gameObject, EZAnimation.ANIM_MODE.To, Vector3.one * fromScale, EZAnimation.linear, durationFrom, delayFrom, null, null);
             fadeOut = false;
         }
     }

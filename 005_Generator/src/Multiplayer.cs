@@ -314,8 +314,12 @@ public class Multiplayer : MonoBehaviour
 	[RPC]
 	private void RemoveTruck(int truckNo)
 	{
-		Vector3 pos = Generator.Trucks.TruckList[truckNo.ToString()].transform.position;
-		Generator.Objects.CreateImmediate("multiplayer", "objects/smoke", null, pos - Vector3.up*2, Quaternion.identity, 0.7f);
+		// A player who never spawned has no truck, so there is no smoke to show.
+		if (Generator.Trucks.TruckList.ContainsKey(truckNo.ToString()))
+		{
+			Vector3 pos = Generator.Trucks.TruckList[truckNo.ToString()].transform.position;
+			Generator.Objects.CreateImmediate("multiplayer", "objects/smoke", null, pos - Vector3.up*2, Quaternion.identity, 0.7f);
+		}
 		Trucks.Remove(truckNo.ToString());
 		
 		// If this is my truck or I wasn't actually spawned
@@ -695,8 +699,8 @@ public class Multiplayer : MonoBehaviour
         else
         {
             Debug.Log(w.text);
-            w.Dispose();
         }
+        w.Dispose();
 	}
 	
 	

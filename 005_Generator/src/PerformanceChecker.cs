@@ -9,9 +9,10 @@ public class PerformanceChecker
     public static float MedianFPS = -1;
 
     public static IEnumerator TestPerformance () {
-        // Effects and shadow levels are saved so they can be restored after the measurement.
+        // Effects, shadow and physics levels are saved so they can be restored after the measurement.
         Quality.EffectsQuality currentEffectsLevel = Quality.Effects;
         Quality.ShadowQuality currentShadowsLevel = Quality.Shadow;
+        Quality.PhysicsQuality currentPhysicsLevel = Quality.Physics;
 
         Quality.Effects = Quality.EffectsQuality.All;
         Quality.Shadow = Quality.ShadowQuality.DynamicHigh;
@@ -61,6 +62,7 @@ public class PerformanceChecker
 
         Quality.Effects = currentEffectsLevel;
         Quality.Shadow = currentShadowsLevel;
+        Quality.Physics = currentPhysicsLevel;
 
         // This is a run counter, not a flag, so repeated runs keep increasing it.
         PlayerPrefs.SetInt ("PERFORMANCE_CHECKED", PlayerPrefs.GetInt ("PERFORMANCE_CHECKED", 0) + 1 );

@@ -151,8 +151,8 @@ public class Quadrant : MonoBehaviour
                     }
                 }
             }
-            gameObject.SetActive(false);
         }
+        gameObject.SetActive(false);
         DestroyImmediate(GetComponent<BoxCollider>());
         placementSetup = _placementSetup.ToArray();
         this.collider.isTrigger = true;
@@ -270,7 +270,10 @@ public class Quadrant : MonoBehaviour
                 iteratorCollider = 0;
                 while (iteratorCollider <= iteratorColliderLength)
                 {
-                    placement.colliders[iteratorCollider].enabled = false;
+                    if (placement.colliders[iteratorCollider] != null)
+                    {
+                        placement.colliders[iteratorCollider].enabled = false;
+                    }
                     ++iteratorCollider;
                 }
             }

@@ -114,9 +114,10 @@ public class UIDragSplits : Menu
     /// </summary>
     public void Reset()
     {
-        // Clears the displayed lead and position; currentPosition and currentSplit are not reset
-        // here.
+        // Clears the displayed lead and position, and puts currentPosition back to its start so the
+        // next race's order is shown again; currentSplit is not reset here.
         reactionTime = 0;
+        currentPosition = 1;
         this.allowUpdate = false;
         this.startTime = 0;
         lead.Text = string.Empty;

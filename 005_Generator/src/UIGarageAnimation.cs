@@ -132,9 +132,9 @@ public class UIGarageAnimation : MonoBehaviour
 
     private void HelmetDown()
     {
-        // Helmet down plays slowed; welding restarts 1.5 seconds later.
+        // Helmet down plays slowed; the weld clip and then welding start again 1.5 seconds later.
         man.animation["HelmetDown"].speed = 0.6f;
         man.Play("HelmetDown");
-        this.Invoke("EndBeginWeld", 1.5f);
+        this.Invoke("BeginWeld", 1.5f);
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics components (no simulation runs): colliders that keep their shape and
-// report world-space bounds, a Rigidbody that keeps its state, and Physics.IgnoreCollision recorded per
-// pair so it can be read back with GetIgnoreCollision.
+// report world-space bounds (empty while the object is inactive, as in Unity), a Rigidbody that keeps
+// its state, and Physics.IgnoreCollision recorded per pair so it can be read back with GetIgnoreCollision.
 using System;
 using System.Collections.Generic;
 
@@ -15,6 +15,7 @@ namespace UnityEngine {
 		// The world-space box around the shape: centre moved by the transform, size scaled and rotated.
 		public Bounds bounds {
 			get {
+				if (!gameObject.activeInHierarchy) return new Bounds(Vector3.zero, Vector3.zero);
 				Transform t = transform;
 				Vector3 extents = Vector3.Scale(LocalSize, t.lossyScale) * 0.5F;
 				Quaternion rotation = t.rotation;

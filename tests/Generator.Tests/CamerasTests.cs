@@ -81,7 +81,7 @@ public class CamerasTests
 		CameraBase b = Make("staticLocked", "B");
 		Assert.Same(truck, b.transform.parent);
 		Near(new Vector3(1, 2, 3), b.transform.position);
-		Assert.Throws<NullReferenceException>(() => Cameras.CreateStatic("C", owner, null, Vector3.zero, Quaternion.identity, 60, Vector3.up, false, 5, true));
+		Near(new Vector3(1, 2, 3), Cameras.CreateStatic("C", owner, null, new Vector3(1, 2, 3), Quaternion.identity, 60, Vector3.up, false, 5, true).transform.position);
 	}
 
 	[Fact]
@@ -175,6 +175,11 @@ public class CamerasTests
 		Assert.Equal(new[] { other }, ui.uiCameras);
 		Assert.Null(Cameras.shadowTarget.parent);
 		Assert.Throws<KeyNotFoundException>(() => Cameras.Remove("A"));
+		Cameras.ResetCameras();
+		Make("orbit", "A", new GameObject("Other"));
+		Cameras.ClearAllFromOwner(owner);
+		Assert.True(b == null);
+		Assert.Equal(new[] { "A" }, Cameras.CameraList.Keys);
 	}
 
 	[Fact]
@@ -204,6 +209,8 @@ public class CamerasTests
 		Cameras.shadowTarget = new GameObject("ShadowTarget").transform;
 		Cameras.EnableCamera("A");
 		Assert.Same(a.transform, Cameras.shadowTarget.parent);
+		Cameras.SetupShadowTarget();
+		Assert.Same(a.target, Cameras.shadowTarget.parent);
 		Cameras.ClearAllFromOwner(null);
 		Cameras.ClearAllFromOwner(one);
 		Assert.True(a == null && b != null);

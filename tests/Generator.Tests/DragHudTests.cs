@@ -153,6 +153,8 @@ public class DragHudTests
 		Drive(1);
 		UIDragSplits splits = screen.splits;
 		Assert.Equal(new[] { "", "", "", "", "03.000" }, new[] { splits.lead.Text, splits.position.Text, splits.leadLabel.Text, screen.ui.split.Text, splits.totalTime.Text });
+		splits.Positions(0.4f, 0.6f, 400);
+		Assert.Equal("2nd", splits.position.Text);
 		Assert.Equal(Vector3.zero, screen.ui.tooEarly.transform.localScale);
 		Assert.True(screen.left[0].IsHidden());
 	}

@@ -101,7 +101,7 @@ namespace Generator.Tests
 		}
 
 		[Theory]
-		[InlineData(359f, 90, -3f)]
+		[InlineData(359f, 0, -3f)]
 		public void ShadowPicksItsFrameAndOffsetFromTheParentsYaw(float yaw, int frame, float offset)
 		{
 			Engine.Reset();
@@ -111,8 +111,7 @@ namespace Generator.Tests
 			go.AddComponent<Projector>().material = NewMaterial(go);
 			ProjectedShadow shadow = go.AddComponent<ProjectedShadow>();
 			shadow.parent = truck;
-			shadow.textures = new Texture2D[91];
-			for (int i = 0; i < 91; i++)
+			for (int i = 0; i < shadow.textures.Length; i++)
 				shadow.textures[i] = new Texture2D(1, 1);
 			truck.rotation = Quaternion.Euler(0, yaw, 0);
 			Engine.Frames(2);
@@ -140,7 +139,7 @@ namespace Generator.Tests
 			Assert.True(welder.man.IsPlaying("Weld"));
 			Engine.Run(0.6f);
 			Assert.True(welder.welding);
-			float began = welder.beganWelding, total = welder.totalWeldFor, unweld = 0, helmetUp = 0, helmetDown = 0;
+			float began = welder.beganWelding, total = welder.totalWeldFor, unweld = 0, helmetUp = 0, helmetDown = 0, weldAgain = 0;
 			Assert.InRange(total, 6, 12);
 			bool blue = false, white = false, pause = false;
 			while (welder.beganWelding == began && Time.time < 30)
@@ -149,6 +148,7 @@ namespace Generator.Tests
 				unweld = unweld == 0 && welder.man.IsPlaying("Unweld") ? Time.time : unweld;
 				helmetUp = helmetUp == 0 && welder.man.IsPlaying("HelmetUP") ? Time.time : helmetUp;
 				helmetDown = helmetDown == 0 && welder.man.IsPlaying("HelmetDown") ? Time.time : helmetDown;
+				weldAgain = weldAgain == 0 && helmetDown != 0 && welder.man.IsPlaying("Weld") ? Time.time : weldAgain;
 				string state = welder.flare.brightness + " " + welder.light.intensity + " " + welder.spark.emit + " " + welder.weldingSource.isPlaying;
 				if (!welder.welding)
 					Assert.Equal("0 0.5 False False", state);
@@ -163,7 +163,8 @@ namespace Generator.Tests
 			Assert.InRange(helmetUp - unweld, 0.45f, 0.55f);
 			Assert.InRange(helmetDown - helmetUp, 1.45f, 3.55f);
 			Assert.Equal(0.6f, welder.man["HelmetDown"].speed);
-			Assert.InRange(welder.beganWelding - helmetDown, 1.45f, 1.55f);
+			Assert.InRange(weldAgain - helmetDown, 1.45f, 1.55f);
+			Assert.InRange(welder.beganWelding - weldAgain, 0.45f, 0.55f);
 		}
 	}
 }

@@ -5,9 +5,15 @@ using Xunit;
 
 public class WorldTests
 {
+	// The far prop comes first, so the props inside are collected after one outside.
 	static Quadrant Zone(out Rigidbody inside, out Collider[] parts)
 	{
 		GameObject props = new GameObject("Props");
+		GameObject far = new GameObject("Far");
+		far.transform.parent = props.transform;
+		far.transform.position = new Vector3(50, 0, 0);
+		far.AddComponent<Rigidbody>();
+		far.AddComponent<BoxCollider>();
 		GameObject prop = new GameObject("Prop");
 		prop.transform.parent = props.transform;
 		prop.transform.position = new Vector3(1, 0, 1);
@@ -18,11 +24,6 @@ public class WorldTests
 		part.transform.localPosition = Vector3.up;
 		part.AddComponent<Breakable>();
 		parts = new Collider[] { prop.AddComponent<BoxCollider>(), part.AddComponent<BoxCollider>() };
-		GameObject far = new GameObject("Far");
-		far.transform.parent = props.transform;
-		far.transform.position = new Vector3(50, 0, 0);
-		far.AddComponent<Rigidbody>();
-		far.AddComponent<BoxCollider>();
 		GameObject zone = new GameObject("Zone");
 		zone.transform.localScale = Vector3.one * 10;
 		zone.AddComponent<BoxCollider>();
@@ -162,6 +163,11 @@ public class WorldTests
 		Engine.Run(1f);
 		Assert.False(manager.hasTargets);
 		Assert.Equal(1f + 0.99f + 0.9801f, wall.GetComponent<MeshFilter>().mesh.vertices[0].z, 4);
+		DamageTargetManager.AddDamage(wall, new[] { Vector3.zero }, Vector3.forward, 1f, Vector3.back, Vector3.zero, false, false);
+		DamageTargetManager.Deinitialise();
+		DamageTargetManager.Initialise(true);
+		Engine.Frame();
+		Assert.False(manager.hasTargets);
 	}
 
 	[Fact]

@@ -141,6 +141,10 @@ public class Part001Tests
 		Assert.Equal(id, UnitySystemInfo.deviceUniqueIdentifier);
 		Engine.Reset(file);
 		Assert.Equal(id, UnitySystemInfo.deviceUniqueIdentifier);
+		Engine.Reset();
+		Engine.DeltaTime = 2400f;
+		Engine.Frame();
+		Assert.Equal("8F0D1800", UnitySystemInfo.deviceUniqueIdentifier.Split('-')[4]);
 	}
 
 	[Theory]
@@ -181,6 +185,14 @@ public class Part001Tests
 		Raise("StatusChanged");
 		Assert.Equal(3, controls);
 		Assert.Equal(1, status);
+		CBPBladepadEventHandler once = null;
+		once = () => { status += 10; pad.StatusChanged -= once; };
+		pad.StatusChanged -= onStatus;
+		pad.StatusChanged += once;
+		pad.StatusChanged += onStatus;
+		Raise("StatusChanged");
+		Raise("StatusChanged");
+		Assert.Equal(13, status);
 		pad.ControlsStateChanged -= onControls;
 		pad.StatusChanged -= onStatus;
 	}

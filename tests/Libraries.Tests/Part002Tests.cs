@@ -73,8 +73,11 @@ public class Part002Tests
 		Assert.Equal(-0.03f, Part("A_Pro").localPosition.z, 4);
 		Assert.Equal(-2f, Angle(Part("Left_Nub_Pro").localEulerAngles.y), 3);
 
+		Transform pro = Part("Controller_Model_Pro");
+		pro.rotation = Quaternion.Euler(10, 80, 0);
 		MogaInput.SetState(0);
 		Engine.Frame();
+		AssertSame(Quaternion.Euler(0, 30, 0), pro.rotation);
 		Assert.Equal(0.4f, GameObject.Find("Directional light").light.intensity);
 		Assert.True(GameObject.Find("Detecting").renderer.enabled);
 

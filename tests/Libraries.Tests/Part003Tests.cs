@@ -23,16 +23,18 @@ public class Part003Tests
 		Assert.Equal(450, ((GameEntities.Info)truck).GetValue(horsepower));
 		Assert.Equal("¤12,500", truck.Cost);
 
-		GameLevelInfo level = new GameLevelInfo { OID = 7, minSplit = new float[] { 2.1f, 3.4f, 4.0f, 9f } };
+		GameLevelInfo level = new GameLevelInfo { OID = 7, levelName = "Quarry", minSplit = new float[] { 2.1f, 3.4f, 4.0f, 9f } };
 		Assert.Equal(9.5f, level.MinDragTime, 4);
 		GameLevelInfo.Current = null;
 		GameChampionshipInfo.Current = null;
 		Assert.Equal(0, GameLevelInfo.CurrentOID);
 		Assert.Equal(0, GameChampionshipInfo.CurrentOID);
 		GameLevelInfo.Current = level;
-		GameChampionshipInfo.Current = new GameChampionshipInfo { OID = 3 };
+		GameChampionshipInfo.Current = new GameChampionshipInfo { OID = 3, championshipName = "Cup" };
 		Assert.Equal(7, GameLevelInfo.CurrentOID);
 		Assert.Equal(3, GameChampionshipInfo.CurrentOID);
+		Assert.StartsWith("[LevelInfo: current=Quarry, prefab=", level.ToString());
+		Assert.StartsWith("[ChampionshipInfo: current=Cup, championshipName=Cup", GameChampionshipInfo.Current.ToString());
 		GameLevelInfo.Current = null;
 		GameChampionshipInfo.Current = null;
 

@@ -19,8 +19,8 @@ namespace Generator
         /// </summary>
         private static CameraBase currentCamera;
         /// <summary>
-        /// Multicast delegate built from each camera's Reset in AddCamera; the clear methods
-        /// unsubscribe each removed camera so a reset never reaches a destroyed object.
+        /// Multicast delegate built from each camera's Reset in AddCamera; Remove and the clear
+        /// methods unsubscribe each removed camera so a reset never reaches a destroyed object.
         /// </summary>
         private static CameraBase.OnReset resetCameras;
 
@@ -50,9 +50,8 @@ namespace Generator
         /// </summary>
         private static MultiValueDictionary<UnityEngine.Object, CameraContainer> owners = new MultiValueDictionary<UnityEngine.Object, CameraContainer>();
         /// <summary>
-        /// Filled in AddCamera only when the runtime type is exactly CameraFollow. No removal
-        /// method takes entries out, so cameras destroyed by Remove, ClearAll or ClearAllFromOwner
-        /// stay listed and still receive SetFollow and SetBounds.
+        /// Filled in AddCamera only when the runtime type is exactly CameraFollow; Remove, ClearAll
+        /// and ClearAllFromOwner take out the cameras they destroy.
         /// </summary>
         private static List<CameraFollow> cameraFollows = new List<CameraFollow>();
         private static LayerMask cullingMask = 0;
@@ -154,7 +153,8 @@ namespace Generator
                     GameObject.DestroyImmediate(container.Camera.gameObject);
                 }
             }
-            // cameraFollows is not cleared here, and currentCamera is not reset.
+            // currentCamera is not reset.
+            cameraFollows.Clear();
             owners.Clear();
             cameraList.Clear();
             usableCameras.Clear();
@@ -175,15 +175,16 @@ namespace Generator
                 // only after the loop finishes.
                 foreach (CameraContainer container in owners.GetValues(o, true))
                 {
-                    // Detaches the shadow target only if it hangs directly under this camera's
-                    // transform. If it is parented to the camera's target child, it is destroyed
+                    // Detaches the shadow target if it hangs anywhere under this camera's
+                    // transform, such as under the camera's target child, so it is not destroyed
                     // along with the camera.
-                    if (shadowTarget != null && container.Camera.transform == shadowTarget.parent)
+                    if (shadowTarget != null && shadowTarget.IsChildOf(container.Camera.transform))
                     {
                         shadowTarget.parent = null;
                     }
                     EZAnimator.instance.End(container.Camera.gameObject);
                     resetCameras -= container.Camera.Reset;
+                    cameraFollows.Remove(container.Camera as CameraFollow);
                     AudioListen a = container.Camera.GetComponentInChildren<AudioListen>();
                     if (a != null)
                         a.transform.parent = null;
@@ -380,9 +381,11 @@ namespace Generator
                 }
                 i++;
             }
-            // Done before DestroyImmediate, while the camera's name is still valid. owners still
-            // holds this container after removal.
+            // Done before DestroyImmediate, while the camera's name is still valid.
             usableCameras.RemoveAll(container => container.Name == name);
+            owners.GetValues(cameraList[name].Owner, true).Remove(cameraList[name]);
+            resetCameras -= cameraList[name].Camera.Reset;
+            cameraFollows.Remove(cameraList[name].Camera as CameraFollow);
             GameObject.DestroyImmediate(cameraList[name].Camera.gameObject);
             cameraList.Remove(name);
         }
@@ -497,7 +500,6 @@ namespace Generator
         private static void AddCamera(string name, UnityEngine.Object owner, CameraBase cam, bool inGame, bool playerCanUse)
         {
             cam.displayName = name;
-            resetCameras += cam.Reset;
             if (cam.camera != null)
             {
                 // New cameras start disabled; only EnableCamera turns one on. The in-game flag
@@ -513,8 +515,11 @@ namespace Generator
                 }
             }
             CameraContainer c = new CameraContainer(owner, cam, name, playerCanUse);
-            owners.Add(owner, c);
+            // The name is added first, so a name already in use throws before anything else is
+            // registered.
             cameraList.Add(name, c);
+            owners.Add(owner, c);
+            resetCameras += cam.Reset;
             if (playerCanUse)
             {
                 usableCameras.Add(c);
@@ -549,13 +554,12 @@ namespace Generator
             CameraRotate cc = t.AddComponent<CameraRotate>();
             SetupCamera(cc);
             cc.target = target;
-            // These values are fixed: the distance argument is never used here, and distance is
-            // always 7.
+            // These values are fixed; only the distance comes from the caller.
             cc.idealYAngle = 15f;
             cc.rotateXSpeed = 0.05f;
             cc.autoRotate = true;
             cc.defaultFov = 60f;
-            cc.distance = 7.0f;
+            cc.distance = distance;
             cc.originalFov = 60f;
             AddCamera(displayName, owner, cc, true, playerCanUse);
             return cc;
@@ -671,8 +675,7 @@ namespace Generator
         {
             const string prefab = "Objects/camera";
             GameObject t = Objects.CreateImmediate("Camera", prefab, null, Vector3.zero, Quaternion.identity, 0);
-            // Unlike the other overloads, a null parent throws here because parent.name is read.
-            t.name = "CameraStatic" + parent.name;
+            t.name = "CameraStatic" + (parent != null ? parent.name : "");
             CameraStatic cc = t.AddComponent<CameraStatic>();
             SetupCamera(cc);
             cc.transform.parent = parent;
@@ -699,8 +702,7 @@ namespace Generator
             CameraLookAt cc = t.AddComponent<CameraLookAt>();
             SetupCamera(cc);
             cc.groupNumber = groupNumber;
-            // The camera starts at fieldOfViewStart. fieldOfViewDamping receives the general
-            // damping value; the fieldOfViewDamping argument is never used.
+            // The camera starts at fieldOfViewStart.
             cc.camera.fieldOfView = fieldOfViewStart;
             cc.transform.position = position;
             cc.target = target;
@@ -710,7 +712,7 @@ namespace Generator
             cc.fieldOfView = fieldOfView;
             cc.fieldOfViewEnd = fieldOfViewEnd;
             cc.fieldOfViewStart = fieldOfViewStart;
-            cc.fieldOfViewDamping = damping;
+            cc.fieldOfViewDamping = fieldOfViewDamping;
             // A zero lead turns off rigidbody tracking; otherwise target.rigidbody is used and may
             // be null.
             if (trackingLead != 0)
