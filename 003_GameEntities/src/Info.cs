@@ -9,12 +9,12 @@ namespace GameEntities
 	public class Info
 	{
 		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-		private int compareValue;
+		private int oid;
 
 		public int OID
 		{
-			get => compareValue;
-			set => compareValue = value;
+			get => oid;
+			set => oid = value;
 		}
 
 		/// <summary>

@@ -683,10 +683,9 @@ namespace GameEntities
                 float total = 0;
                 if (this.splits != null)
                 {
-                    foreach (float val in splits)
+                    foreach (float split in splits)
                     {
-                        float value = (float)val;
-                        total += value;
+                        total += split;
                     }
                 }
                 return total;
