@@ -163,17 +163,17 @@ namespace Generator
         /// <summary>
         /// deletes a camera, can be used for any camera not just creating dungeon cameras
         /// </summary>
-        /// <param name="o">owner of the camera</param>
-        public static void ClearAllFromOwner(UnityEngine.Object o)
+        /// <param name="owner">owner of the camera</param>
+        public static void ClearAllFromOwner(UnityEngine.Object owner)
         {
             // A null owner returns immediately.
-            if (o == null) return;
+            if (owner == null) return;
             lock (owners)
             {
                 // The second argument is passed to GetValues as true; the loop only reads the
                 // returned values and never changes owners while it runs. owners.Remove is called
                 // only after the loop finishes.
-                foreach (CameraContainer container in owners.GetValues(o, true))
+                foreach (CameraContainer container in owners.GetValues(owner, true))
                 {
                     // Detaches the shadow target if it hangs anywhere under this camera's
                     // transform, such as under the camera's target child, so it is not destroyed
@@ -191,7 +191,7 @@ namespace Generator
                     // Removes by container.Name, so the name must still match the dictionary key.
                     cameraList.Remove(container.Name); GameObject.DestroyImmediate(container.Camera.gameObject); usableCameras.Remove(container);
                 }
-                owners.Remove(o);
+                owners.Remove(owner);
             }
         }
 
@@ -330,18 +330,18 @@ namespace Generator
         {
             if (shadowTarget != null && currentCamera != null)
             {
-                float num = 0.0f;
+                float yaw = 0.0f;
                 // Falls back to zero yaw if the angle is NaN or infinite, so the shadow rotation
                 // never receives a non-finite value.
                 if (!float.IsNaN(currentCamera.thisTransform.rotation.eulerAngles.y))
                 {
                     if (!float.IsInfinity(currentCamera.thisTransform.rotation.eulerAngles.y))
                     {
-                        num = currentCamera.thisTransform.rotation.eulerAngles.y;
+                        yaw = currentCamera.thisTransform.rotation.eulerAngles.y;
                     }
                 }
                 // Copies only the camera's yaw, so the shadow turns with the view but stays level.
-                shadowTarget.transform.rotation = Quaternion.Euler(0f, num, 0f);
+                shadowTarget.transform.rotation = Quaternion.Euler(0f, yaw, 0f);
             }
         }
 
@@ -655,7 +655,7 @@ namespace Generator
             cc.camera.isOrthoGraphic = isOrthographic;
             cc.camera.orthographicSize = orthographicSize;
             cc.Init();
-            AddCamera(displayName, owner, (CameraBase)cc, true, playerCanUse);
+            AddCamera(displayName, owner, cc, true, playerCanUse);
             return cc;
         }
 
@@ -740,7 +740,7 @@ namespace Generator
         {
             const string prefab = "Objects/camera";
             GameObject t = new GameObject("CameraLookAtGroup" + groupNumber);
-            CameraLookAtGroup c = (CameraLookAtGroup)t.AddComponent<CameraLookAtGroup>();
+            CameraLookAtGroup c = t.AddComponent<CameraLookAtGroup>();
             c.groupNumber = groupNumber;
             c.minimumCameraTime = minimumCameraTime;
             c.minimumCameraDistance = minimumCameraDistance;
@@ -840,7 +840,7 @@ namespace Generator
             const string prefab = "Objects/camera";
             GameObject go = Objects.CreateImmediate("Camera", prefab, null, Vector3.zero, Quaternion.identity, 0);
             go.name = "CameraSmoothLookFrame" + lookAtTarget.name;
-            CameraSmoothLookFrame c = (CameraSmoothLookFrame)go.AddComponent<CameraSmoothLookFrame>();
+            CameraSmoothLookFrame c = go.AddComponent<CameraSmoothLookFrame>();
             SetupCamera(c);
             c.lookAtTarget = lookAtTarget;
             c.target = frameTarget;
@@ -884,7 +884,7 @@ namespace Generator
             cc.lerpTargetDamping = Settings.Instance.Cameras.lerpTargetDamping;
             cc.lerpToTarget = Settings.Instance.Cameras.lerpToTarget;
             cc.LookAtHeight = Settings.Instance.Cameras.lookAtHeight;
-            AddCamera(displayName, owner, (CameraBase)cc, true, playerCanUse);
+            AddCamera(displayName, owner, cc, true, playerCanUse);
             return cc;
         }
 

@@ -112,7 +112,7 @@ namespace Generator
             es.screenPos.y = -10;
             timers.Add(c);
             timerCount++;
-            return (UITimerCountUp)c;
+            return c;
         }
 
         /// <summary>
