@@ -5,7 +5,7 @@ using UnityEngine;
 [Serializable]
 public class CharacterMovement : MonoBehaviour
 {
-	private MogaInput Input;
+	private MogaInput mogaInput;
 
 	private GameObject aButton;
 	private GameObject bButton;
@@ -54,7 +54,7 @@ public class CharacterMovement : MonoBehaviour
 	
 	public virtual void Start () {
 		
-		Input = (MogaInput) gameObject.GetComponent(typeof(MogaInput));
+		mogaInput = (MogaInput) gameObject.GetComponent(typeof(MogaInput));
 		
 		// A value of -1 keeps the device screen from dimming while the demo runs.
 		Screen.sleepTimeout = -1;

@@ -326,7 +326,7 @@ namespace IAPC.Metro.Core
         }
 
         /*
-         Reports to the WsCB6 that the app has granted entitlements for a certain consumable. This means that the count of offers decreases with 1.
+         Reports to the Windows Store that the app has granted entitlements for a certain consumable. This means that the count of offers decreases with 1.
          In case that after reporting the fulfillment the count of offers as reported by QueryUnfulfilledConsumables() is still   greater than 0, the application can call back this method with a
          different transaction id. 
          */

@@ -121,15 +121,13 @@ namespace IAPC.Metro.Util
                 Dictionary<string, string> keyValuePairs = new Dictionary<string, string>();
                 // XDocument.Parse throws on malformed XML, and nothing here catches that
                 // exception.
-                IEnumerable<XElement> receiptElement = XDocument.Parse(receipt).Descendants();
-                foreach (XElement element in receiptElement)
+                foreach (XElement element in XDocument.Parse(receipt).Descendants())
                 {
                     // Matches on local name only, so a namespaced ProductReceipt element is still
                     // found.
                     if (element.Name.LocalName.Equals("ProductReceipt"))
                     {
-                        var elementAttrs = element.Attributes();
-                        foreach (XAttribute attr in elementAttrs)
+                        foreach (XAttribute attr in element.Attributes())
                         {
                             // Dictionary.Add throws on a duplicate key, so two ProductReceipt
                             // elements carrying the same attribute make the constructor throw.
