@@ -8,22 +8,22 @@ public class CarRideHeight : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Delayed.Add(Doit, 10f,"TEST");
+		Delayed.Add(LoadTrucks, 10f,"TEST");
 	}
 	
-	void DoMe(GameObject test)
+	void LogRideHeight(GameObject truck)
 	{
-		CarController carController = test.GetComponent<CarController>();
+		CarController carController = truck.GetComponent<CarController>();
 		Debug.Log(carController.TruckBody.name + " : " + (carController.TruckChassis.transform.position.y - carController.TruckFront.transform.position.y)); 
 	}
 	
 	void TruckLoaded(CarController c, int id)
 	{
 		c.Initialise(false, false, null);
-		Delayed.Add(DoMe, c.gameObject, 5f, "TES");
+		Delayed.Add(LogRideHeight, c.gameObject, 5f, "TES");
 	}
 	
-	void Doit()
+	void LoadTrucks()
 	{
 		for(int i = 1; i < 31; i++)
 		{

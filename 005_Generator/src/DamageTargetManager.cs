@@ -13,7 +13,7 @@ public class DamageTargetManager: MonoBehaviour
 	
 	protected static DamageTargetManager instance;
 	private static bool useQueue = false;
-	private DamageQueue currentTarget = null;
+	private DamageQueue currentDamage = null;
 	private DamageTargetManager.OnUpdate onUpdate;
 	
 	public Queue<DamageQueue> damageQueue = new Queue<DamageQueue>();
@@ -62,21 +62,21 @@ public class DamageTargetManager: MonoBehaviour
 		{
 			// Only one deformation runs at a time. The next one is dequeued only after the current
 			// target reports damageRunning as false.
-			if(currentTarget == null)
+			if(currentDamage == null)
 			{
-				currentTarget = damageQueue.Dequeue();
-				currentTarget.target.position = currentTarget.position;
-				currentTarget.target.direction = currentTarget.direction;
-				currentTarget.target.normal = currentTarget.normal;
-				currentTarget.target.power = currentTarget.power;
-				currentTarget.target.velocity = currentTarget.velocity;
-				currentTarget.target.reverse = currentTarget.reverse;
-				currentTarget.target.bypassAnimation = currentTarget.bypassAnimation;
-				currentTarget.target.CoroutineDeformMesh();
+				currentDamage = damageQueue.Dequeue();
+				currentDamage.target.position = currentDamage.position;
+				currentDamage.target.direction = currentDamage.direction;
+				currentDamage.target.normal = currentDamage.normal;
+				currentDamage.target.power = currentDamage.power;
+				currentDamage.target.velocity = currentDamage.velocity;
+				currentDamage.target.reverse = currentDamage.reverse;
+				currentDamage.target.bypassAnimation = currentDamage.bypassAnimation;
+				currentDamage.target.CoroutineDeformMesh();
 			}
-			else if(!currentTarget.target.damageRunning)
+			else if(!currentDamage.target.damageRunning)
 			{
-				currentTarget = null;
+				currentDamage = null;
 				// hasTargets clears only once the last queued damage has finished.
 				if(damageQueue.Count == 0)
 					hasTargets = false;

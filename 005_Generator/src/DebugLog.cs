@@ -4,15 +4,15 @@ public class DebugLog {
 
     public string debugKey;
     public string debugValue;
-    public float debugInterval;
+    public float debugTime;
 
     /// <summary>
-    /// debugInterval holds the Time.time at which the entry was logged, and DoLog compares it
+    /// debugTime holds the Time.time at which the entry was logged, and DoLog compares it
     /// against the throttle interval.
     /// </summary>
-    public DebugLog(string key, string val, float interval) {
+    public DebugLog(string key, string val, float time) {
         debugKey = key;
         debugValue = val;
-        debugInterval = interval;
+        debugTime = time;
     }
 }

@@ -27,8 +27,7 @@ public class HUDFPS : MonoBehaviour {
 		if( timeleft <= 0.0 )
 		{
 			float fps = accum/frames;
-			string format = System.String.Format("{0:F2}",fps);
-			text.Text = format;
+			text.Text = System.String.Format("{0:F2}",fps);
 			// Below 10 is red, 10 up to 30 is yellow, 30 and above green.
 			if(fps < 10)
 				text.renderer.material.color = Color.red;

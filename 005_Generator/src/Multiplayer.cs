@@ -159,7 +159,7 @@ public class Multiplayer : MonoBehaviour
 			networkViewObject.stateSynchronization = NetworkStateSynchronization.ReliableDeltaCompressed;
 			networkViewObject.viewID = truckViewID;
 			newTruck.TruckBody.gameObject.GetComponent<MultiplayerTruckSerializer>().MoveTo(pos, rot);
-			Generator.Objects.CreateImmediate("multiplayer", "objects/smoke", null, pos - Vector3.up*1, rot, 0.7f);
+			Generator.Objects.CreateImmediate("multiplayer", "objects/smoke", null, pos - Vector3.up, rot, 0.7f);
 			
 			// Scope
 			if (truckOwner == Network.player)
@@ -724,7 +724,7 @@ public class Multiplayer : MonoBehaviour
 		isSelectingHost = true;
 		// Set up new match variables
 		GameSettings.serverTitle = "Gamecenter Match";
-		GameSettings.localPlayerName = ((UnityEngine.SocialPlatforms.IUserProfile) UnityEngine.Social.localUser).userName;
+		GameSettings.localPlayerName = UnityEngine.Social.localUser.userName;
 		currentPeers = 0;
 		maxPeers = count + 1;
 		peers = new Dictionary<string[], float>();

@@ -43,7 +43,7 @@ public class Quadrant : MonoBehaviour
     private int iteratorCollider;
     private int iteratorColliderLength;
     private bool entered;
-    private Placement p;
+    private Placement currentPlacement;
     /// <summary>
     /// Shared by every Quadrant and keyed by collider. A prop that drifts into another zone can be
     /// adopted there through this table.
@@ -161,7 +161,6 @@ public class Quadrant : MonoBehaviour
 
     public void Initialise(EventInfoType eventType)
     {
-        int count = 0;
         foreach (var setup in placementSetup)
         {
             if (placementDict.Contains(setup.collider) == false)
@@ -172,7 +171,6 @@ public class Quadrant : MonoBehaviour
                 placementDict.Add(setup.collider, setup.placement);
                 AddLink(setup.collider, setup.placement);
             }
-            count++;
         }
     }
 
@@ -182,8 +180,8 @@ public class Quadrant : MonoBehaviour
         // registered for that collider.
         if ((collider.gameObject.layer >= 24) && (collider.gameObject.layer <= 26))
         {
-            if (!placementDict.Contains(collider) && Quadrant.GetLink(collider, out p))
-                placementDict.Add(collider, p);
+            if (!placementDict.Contains(collider) && Quadrant.GetLink(collider, out currentPlacement))
+                placementDict.Add(collider, currentPlacement);
         }
         else
         {
@@ -191,19 +189,19 @@ public class Quadrant : MonoBehaviour
             entered = true;
             foreach (DictionaryEntry entry in placementDict)
             {
-                p = (Placement)entry.Value;
-                if (p.hasRigidbody)
+                currentPlacement = (Placement)entry.Value;
+                if (currentPlacement.hasRigidbody)
                 {
-                    p.rigidbody.isKinematic = false;
+                    currentPlacement.rigidbody.isKinematic = false;
                 }
-                iteratorColliderLength = p.colliderLength;
+                iteratorColliderLength = currentPlacement.colliderLength;
                 iteratorCollider = 0;
                 // Skips destroyed colliders, which Unity compares equal to null.
                 while (iteratorCollider <= iteratorColliderLength)
                 {
-                    if (p.colliders[iteratorCollider] != null)
+                    if (currentPlacement.colliders[iteratorCollider] != null)
                     {
-                        p.colliders[iteratorCollider].enabled = true;
+                        currentPlacement.colliders[iteratorCollider].enabled = true;
                     }
                     ++iteratorCollider;
                 }
@@ -224,21 +222,21 @@ public class Quadrant : MonoBehaviour
             entered = false;
             foreach (DictionaryEntry entry in placementDict)
             {
-                p = (Placement)entry.Value;
-                if (p.hasRigidbody)
+                currentPlacement = (Placement)entry.Value;
+                if (currentPlacement.hasRigidbody)
                 {
                     // Sleeping bodies are frozen and their colliders disabled at once. Awake ones
                     // are handed to Delayed with a 3f argument.
-                    if (p.rigidbody.IsSleeping())
+                    if (currentPlacement.rigidbody.IsSleeping())
                     {
-                        p.rigidbody.isKinematic = true;
-                        iteratorColliderLength = p.colliderLength;
+                        currentPlacement.rigidbody.isKinematic = true;
+                        iteratorColliderLength = currentPlacement.colliderLength;
                         iteratorCollider = 0;
                         while (iteratorCollider <= iteratorColliderLength)
                         {
-                            if (p.colliders[iteratorCollider] != null)
+                            if (currentPlacement.colliders[iteratorCollider] != null)
                             {
-                                p.colliders[iteratorCollider].enabled = false;
+                                currentPlacement.colliders[iteratorCollider].enabled = false;
                             }
                             ++iteratorCollider;
                         }

@@ -43,7 +43,7 @@ public delegate void OnBuy();
 		buy.AddInputDelegate(BuyInput);
 		// Home position saved here so that Error can snap back before each shake, and repeated
 		// errors don't leave the dialog drifting.
-		p = transform.position;
+		homePosition = transform.position;
 	}
 	
 	void BuyInput(ref POINTER_INFO pointer)
@@ -56,7 +56,7 @@ public delegate void OnBuy();
 		}
 	}
 	
-	Vector3 p;		
+	Vector3 homePosition;		
 	NumberFormatInfo nfi = new NumberFormatInfo();
 	
 	public void AddBuyDelegate(OnBuy del)
@@ -73,7 +73,7 @@ public delegate void OnBuy();
 	
 	public void Error()
 	{
-		transform.position = p;
+		transform.position = homePosition;
 		
 		Crash.Do(gameObject, new Vector3(0.1f, 0.1f, 0.1f), 0.50f);
 	}

@@ -22,13 +22,13 @@ public class UICashCustom : MonoBehaviour
 	
 	private float animateSpeed;
 	
-	Vector3 p;
+	Vector3 homePosition;
 	public int multiplier = 1;
 	
 	void Awake()
 	{		
 		cash = GetComponent(typeof(SpriteText)) as SpriteText;	
-		p = transform.position;
+		homePosition = transform.position;
 		cash.Text = String.Format("{0:$#,##0}", 0);
 	}
 	
@@ -65,7 +65,7 @@ public class UICashCustom : MonoBehaviour
 	
 	public void Error()
 	{
-		transform.position = p;
+		transform.position = homePosition;
 		Crash.Do(gameObject,new Vector3(0.1f, 0.1f, 0.1f), 0.50f);
 	}
 

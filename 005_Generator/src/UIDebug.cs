@@ -72,7 +72,7 @@ public class UIDebug : MonoBehaviour {
         if (log != null) {
             // Updates per key are throttled, so a value arriving within interval seconds of the
             // last stored one is dropped, not merged.
-            if(Time.time - log.debugInterval > interval) {
+            if(Time.time - log.debugTime > interval) {
                 RemoveLog(key);
                 // The refreshed entry is re-added at the end, so the overlay, which draws newest
                 // first, moves it to the top.

@@ -44,8 +44,8 @@ public class UIDragLights : Menu {
         public float[] stageTime = new float[2];
         public int[] earntBhp = new int[2];
         public StageInfo() {
-            stage[0] = Lights.None;
-            stage[1] = Lights.None;
+            stage[(int)Side.Left] = Lights.None;
+            stage[(int)Side.Right] = Lights.None;
         }
     }
 
@@ -174,20 +174,20 @@ public class UIDragLights : Menu {
         base.Update();
         // The countdown runs only when both lanes are on the same stage and neither is
         // disqualified.
-        if(stageInfo.stage[0] == stageInfo.stage[1] && stageInfo.stage[0] != Lights.Disqualified && stageInfo.stage[1] != Lights.Disqualified) {
+        if(stageInfo.stage[(int)Side.Left] == stageInfo.stage[(int)Side.Right] && stageInfo.stage[(int)Side.Left] != Lights.Disqualified && stageInfo.stage[(int)Side.Right] != Lights.Disqualified) {
             // Staged to Ready after 1.5s, Ready to Set after 1s, Set to Go after 1s: about 3.5s
             // from the last lane staging to Go.
-            if(stageInfo.stage[0] == Lights.Staged && Time.time - stageInfo.lastStageEntered >= 1.5f) {
+            if(stageInfo.stage[(int)Side.Left] == Lights.Staged && Time.time - stageInfo.lastStageEntered >= 1.5f) {
                 Stage(Side.Left, Lights.Ready);
                 Stage(Side.Right, Lights.Ready);
                 ShowDescription(LightDescriptions.Ready);
             }
-            else if(stageInfo.stage[0] == Lights.Ready && Time.time - stageInfo.lastStageEntered >= 1f) {
+            else if(stageInfo.stage[(int)Side.Left] == Lights.Ready && Time.time - stageInfo.lastStageEntered >= 1f) {
                 Stage(Side.Left, Lights.Set);
                 Stage(Side.Right, Lights.Set);
                 ShowDescription(LightDescriptions.Set);
             }
-            else if(stageInfo.stage[0] == Lights.Set && Time.time - stageInfo.lastStageEntered >= 1f) {
+            else if(stageInfo.stage[(int)Side.Left] == Lights.Set && Time.time - stageInfo.lastStageEntered >= 1f) {
                 Stage(Side.Left, Lights.Go);
                 Stage(Side.Right, Lights.Go);
                 ShowDescription(LightDescriptions.Go);

@@ -254,7 +254,7 @@ public class UIDragSplits : Menu
         this.Visibility = true;
     }
 
-    private void HideVisible(EZAnimation animcation)
+    private void HideVisible(EZAnimation animation)
     {
         this.Visibility = false;
     }

@@ -17,7 +17,7 @@ public class UINumber : MonoBehaviour
 	void Awake()
 	{
 		number = GetComponent<SpriteText>();
-		p = transform.position;
+		homePosition = transform.position;
 	}
 	 
 	public int Number
@@ -35,11 +35,11 @@ public class UINumber : MonoBehaviour
 	}
 	
 
-	Vector3 p;
+	Vector3 homePosition;
 	public void Error()
 	{
 		// Resets to the position from Awake so repeated shakes don't drift.
-		transform.position = p;
+		transform.position = homePosition;
 		Crash.Do (gameObject, new Vector3 (0.1f, 0.1f, 0.1f), 0.5f);
 	}
 	

@@ -67,7 +67,7 @@ namespace URandom {
 		/// </summary>
 		public static double StdNormalCDF(double u)        // for a x drawn from N(0,1)
         {
-            double p2p_x = 1.4142135623730951;
+            double sqrt2 = 1.4142135623730951;
             double a, b;
             double[] P2Na = new double[5] { 0.0116111066365377, 0.3951404679838207, 28.46603853776254, 188.742618842651, 3209.377589138469 };
             double[] P2Nb = new double[5] { 0.1767766952966369, 8.34431643857962, 172.5514762600375, 1813.893686502485, 8044.716608901563 };
@@ -84,7 +84,7 @@ namespace URandom {
             a = Math.Abs(u);
             // Central range uses one rational fit. Up to |u| 4 uses another, and beyond that an
             // asymptotic tail scaled by exp(-u²/2)/2.
-            if (a <= 0.46875 * p2p_x)
+            if (a <= 0.46875 * sqrt2)
             {
                 b = a * a;
                 a = u * ((((P2Na[0] * b + P2Na[1]) * b + P2Na[2]) * b + P2Na[3]) * b + P2Na[4]) /
@@ -95,7 +95,7 @@ namespace URandom {
             b = Math.Exp(-a * a / 2.0) / 2.0;
             if (a <= 4.0)
             {
-                a = a / p2p_x;
+                a = a / sqrt2;
                 a = ((((((((P2Nc[0] * a + P2Nc[1]) * a + P2Nc[2]) * a + P2Nc[3]) * a + P2Nc[4]) * a + P2Nc[5])
                          * a + P2Nc[6]) * a + P2Nc[7]) * a + P2Nc[8]) / ((((((((P2Nd[0] * a + P2Nd[1]) * a + P2Nd[2]) * a + P2Nd[3])
                          * a + P2Nd[4]) * a + P2Nd[5]) * a + P2Nd[6]) * a + P2Nd[7]) * a + P2Nd[8]);
@@ -103,7 +103,7 @@ namespace URandom {
             }
             else
             {
-                b = b * p2p_x / a;
+                b = b * sqrt2 / a;
                 a = 2.0 / (a * a);
                 a = a * (((((P2Ne[0] * a + P2Ne[1]) * a + P2Ne[2]) * a + P2Ne[3]) * a + P2Ne[4]) * a + P2Ne[5]) /
                         (((((P2Nf[0] * a + P2Nf[1]) * a + P2Nf[2]) * a + P2Nf[3]) * a + P2Nf[4]) * a + P2Nf[5]);
@@ -175,8 +175,7 @@ namespace URandom
 	public static class PoissonDistribution
 	{		
 		public static float Normalize (ref MersenneTwister _rand, float xm){
-			const double e = -1d;
-            double sq = -1d, alxm = e, g = sq, oldm = (sq);
+            double sq = -1d, alxm = -1d, g = -1d, oldm = -1d;
             double t;
 			double x;
 			double em;

@@ -30,12 +30,12 @@ namespace SD.Tools.Algorithmia.GeneralDataStructures
 			MultiValueDictionary<TKey, TValue> toReturn = new MultiValueDictionary<TKey, TValue>();
 			// An empty source gives an empty dictionary, not null. The whole source is enumerated
 			// once, here.
-			foreach( TValue source_Element in source )
+			foreach( TValue element in source )
 			{
-				TKey mappedKey = keySelectorFunc.Invoke( source_Element );
+				TKey mappedKey = keySelectorFunc.Invoke( element );
 				// Elements whose selector returns the same key end up as several values under that
 				// one key.
-				toReturn.Add( mappedKey, source_Element );
+				toReturn.Add( mappedKey, element );
 			}
 			return toReturn;
 		}
